@@ -279,7 +279,7 @@ namespace OfficeIMLib
         {
             bool result = false;
             // instantiate the OfficeIMClient interface
-            IMClient = (UCOfficeIntegration)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid(myguid)));
+            IMClient = (UCOfficeIntegration)Activator.CreateInstance(GetProviderType(new Guid(myguid)));
             try
             {
                 // check against the integration interface

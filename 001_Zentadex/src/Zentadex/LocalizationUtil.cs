@@ -97,7 +97,7 @@ namespace Zentadex {
             retval = German[stringToGet];
             break;
         case "dk":
-            retval = German[stringToGet];
+            retval = Dk[stringToGet];
             break;
         case "es":
             retval = Spanish[stringToGet];

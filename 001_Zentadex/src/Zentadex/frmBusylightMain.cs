@@ -8,6 +8,8 @@ using System.Diagnostics;
 using System.Timers;
 using System.Reflection;
 using Busylight;
+using BusylightSDK;
+using BusyLightRegistry = Zentadex.Registry;
 
 namespace Zentadex
 {
@@ -459,9 +461,9 @@ namespace Zentadex
 
         private void notifyIcon1_Click(object sender, EventArgs e)
         {
-            // NotifyIcon delivers MouseEventArgs. A left click opens the same context menu as a
-            // right click instead of showing the form.
-            if (((MouseEventArgs)e).Button == System.Windows.Forms.MouseButtons.Left)
+            // NotifyIcon delivers MouseEventArgs (Mono's delivers plain EventArgs). A left click
+            // opens the same context menu as a right click instead of showing the form.
+            if ((e as MouseEventArgs)?.Button == System.Windows.Forms.MouseButtons.Left)
             { //show menu and not the form
                 var methodInfo = typeof(NotifyIcon)
                             .GetMethod("ShowContextMenu",
