@@ -12,6 +12,8 @@ using Zentadex.GlobalHook;
 using OfficeIMLib;
 using System.Diagnostics;
 using Zentadex;
+using BusyLightRegistry = Zentadex.Registry;
+using frmTeamsSettings = Zentadex.frmWebexConfig;
 
 namespace Zentadex
 {
@@ -690,7 +692,7 @@ namespace Zentadex
         {
 
             //show contextMenu   
-            if (((MouseEventArgs)e).Button == MouseButtons.Left)
+            if ((e as MouseEventArgs)?.Button == MouseButtons.Left) // Mono delivers plain EventArgs
             {
                 //Thanks to reflection we can now act as if there had been a right click :)
                 MethodInfo mi = typeof(NotifyIcon).GetMethod("ShowContextMenu",

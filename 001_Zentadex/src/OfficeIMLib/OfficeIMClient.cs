@@ -414,7 +414,8 @@ namespace OfficeIMLib
             // Set before shutdown so that a watchdog tick during or after shutdown does not
             // reconnect. The timer itself keeps ticking.
             shutdowninprogress = true;
-            lyncClient.Shutdown(null, Type.Missing);
+            // lyncClient is null when no provider was ever connected.
+            lyncClient?.Shutdown(null, Type.Missing);
         }
     }
 }
