@@ -1,0 +1,265 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Office.Uc;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Zentadex.Tests
+{
+    /// <summary>The Teams program started with /visible, the IM provider "Teams" registered and set as default.</summary>
+    public sealed class TeamsProgram : IDisposable
+    {
+        public readonly Host Host = new Host("light=1", "availability=3500", "activity=");
+        public readonly frmBusylightMain Form;
+
+        public TeamsProgram()
+        {
+            RegisterIMProvider.Register("Teams");
+            OfficeIMLib.OfficeIMClient.DefaultIMApp = "Teams";
+            Form = Host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly, "/visible");
+            Host.WaitForLog("connected to IM provider");
+        }
+
+        public void Dispose() { Host.Dispose(); }
+    }
+
+    [TestCaseOrderer("Zentadex.Tests.ByName", "Teams.Tests")]
+    public class TeamsTests : IClassFixture<TeamsProgram>
+    {
+        readonly Host host;
+        readonly frmBusylightMain form;
+
+        public TeamsTests(TeamsProgram program)
+        {
+            host = program.Host;
+            form = program.Form;
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Zentadex", false);
+            if (form.IsDisposed) return; // after Exit
+            host.MoveMouse(); // ends a notification that a failed test left
+            host.Feed("light=1", "sound=1", "call=0", "queuecall=0", "chat=0", "sms=0", "teams=", "availability=1", "activity=");
+            host.Feed("availability=3500");
+            host.LightAfter(300);
+        }
+
+        ToolStripMenuItem Item(string name) { return Host.Field<ToolStripMenuItem>(form, name); }
+        bool Shown(string name) { return host.Ui(() => Item(name).Available); }
+        bool Checked(string name) { return host.Ui(() => Item(name).Checked); }
+        void Click(string name) { host.Ui(() => Item(name).PerformClick()); }
+
+        [Fact]
+        public void Job1_StartShowsTheFormAndTheMenuForTheConnectedLight()
+        {
+            Assert.True(host.Ui(() => form.Visible && Host.Field<Button>(form, "btnTest").Visible && Host.Field<Button>(form, "button1").Visible));
+            foreach (var item in new[] { "tsmiSound", "tsmiColours", "tsmiNotifications", "tsmiAbout", "tsmiResetLight", "tsmiExit", "tsmiMeeting", "tsmiAlertCallQueue" })
+                Assert.True(Shown(item), item);
+            Assert.Equal("New activity", host.Ui(() => Item("tsmiIMAlert").Text));
+            Assert.True(Checked("tsmiVol075") && Checked("tsmiOpenOffice") && Checked("tsmiMeetingPulse") && Checked("tsmiIMFlashAndSound"));
+            Assert.False(Checked("tsmiAlertCallQueue"));
+
+            host.Feed("light=0");
+            host.LightAfter(500);
+            Assert.False(Shown("tsmiSound") || Shown("tsmiColours") || Shown("tsmiResetLight"));
+            host.Feed("light=1");
+            host.Light("name=Available");
+            Assert.True(Shown("tsmiSound"));
+        }
+
+        [Fact]
+        public void Job3_PresenceFromTheIMProvider()
+        {
+            host.Feed("availability=6000");
+            host.Light("Light colour=100,0,0 event=Presence name=Busy");
+            host.Feed("availability=11999");
+            host.Light("Light colour=100,0,0 event=Presence name=Do-Not-Disturb");
+            host.Feed("availability=12000");
+            host.Light("Light colour=98,74,0 event=Presence name=Away");
+            host.Feed("availability=18000");
+            host.Light("light: Off");
+            host.Feed("activity=on-the-phone");
+            host.Light("Pulse colour=100,0,0 steps=100,80,60,40,60,80,100 event=Presence name=On-The-Phone");
+            host.Feed("activity=", "availability=100");
+            host.Light("name=Available");
+            host.Feed("activity=in-a-meeting");
+            host.Light("Pulse colour=100,0,0 steps=100,80,60,40,60,80,100 event=Presence name=In-A-Meeting");
+            Click("tsmiMeetingSolid");
+            Assert.Equal("Solid", Registry.GetStringValue("In_A_Meeting"));
+            Assert.True(Checked("tsmiMeetingSolid") && !Checked("tsmiMeetingPulse"));
+            host.Feed("activity=", "availability=100");
+            host.Light("name=Available");
+            host.Feed("activity=in-a-meeting");
+            host.Light("Light colour=100,0,0 event=Presence name=In-A-Meeting");
+        }
+
+        [Fact]
+        public void Job4_PresenceFromTheTeamsIcon()
+        {
+            Registry.SetDwordValue("UseTeamsIconInfo", 1);
+            host.Feed("availability=9500");
+            Assert.DoesNotContain("colour", host.LightAfter(800));
+            foreach (var state in new[] { "available:name=Available", "away:name=Away", "idle:name=Away", "be_right_back:name=Away",
+                "busy:Light colour=100,0,0 event=Presence name=Busy", "do_not_disturb:name=Do-Not-Disturb", "presenting:name=Do-Not-Disturb",
+                "focusing:name=Do-Not-Disturb", "offline:light: Off", "on_the_phone:name=On-The-Phone", "available:name=Available", "in_a_meeting:name=In-A-Meeting" })
+            {
+                host.Feed("teams=" + state.Split(':')[0]);
+                host.Light(state.Substring(state.IndexOf(':') + 1));
+            }
+            host.Feed("teams=busy");
+            host.Light("name=Busy");
+            host.Feed("sound=0"); // a device change resyncs from the icon's state
+            host.Light("Light colour=100,0,0 event=Presence name=Busy");
+        }
+
+        [Fact]
+        public void Job5_CallRingsThenEndsSilentlyAndResyncsAfterSixSeconds()
+        {
+            host.Feed("call=1");
+            host.Light("Alert colour=0,0,100 sound=5 volume=75 event=Alert name=Call Alert");
+            host.Feed("call=0");
+            Assert.DoesNotContain("name=Available", host.Light("Pulse colour=0,0,100 steps=100,80,60,40,60,80,100 event=Alert name=Call Alert"));
+            host.Light("EndEvent event=Alert name=Call Alert", "name=Available");
+
+            // a presence change during the wait cancels it
+            host.Feed("call=1");
+            host.Light("name=Call Alert");
+            host.Feed("call=0");
+            host.Feed("availability=9500");
+            host.Light("name=Do-Not-Disturb");
+            Assert.DoesNotContain("colour", host.LightAfter(7000));
+        }
+
+        [Fact]
+        public void Job6_CallQueueCallsRingOnlyWithTheirAlertOn()
+        {
+            host.Feed("queuecall=1");
+            Assert.DoesNotContain("Call Alert", host.LightAfter(800));
+            host.Feed("queuecall=0");
+            Click("tsmiAlertCallQueue");
+            Assert.Equal(1, Registry.GetDwordValue("CallQueueAlert", 0));
+            Assert.True(Checked("tsmiAlertCallQueue"));
+            host.Feed("queuecall=1");
+            host.Light("Alert colour=0,0,100 sound=5 volume=75 event=Alert name=Call Alert");
+            host.Feed("queuecall=0");
+            host.Light("Pulse colour=0,0,100 steps=100,80,60,40,60,80,100 event=Alert name=Call Alert");
+            host.Light("EndEvent event=Alert name=Call Alert", "name=Available");
+            Click("tsmiAlertCallQueue");
+            Assert.Equal(0, Registry.GetDwordValue("CallQueueAlert", 1));
+        }
+
+        [Fact]
+        public void Job7_ChatNotifiesUntilTheMouseMoves()
+        {
+            host.Feed("chat=1");
+            host.Light("StartNotification colour=0,0,100 event=Notification name=Missed Call", "Jingle colour=0,0,100 sound=3 volume=75 event=Alert name=New IM");
+            host.Light("EndEvent event=Alert name=New IM", "name=Available");
+            host.MoveMouse();
+            host.Light("StopNotification event=Notification name=Missed Call", "Light colour=0,100,0 event=Presence name=Available");
+            host.Feed("chat=0");
+            host.Feed("chat=1");
+            host.Light("name=New IM");
+            host.Feed("chat=0");
+            host.Light("EndEvent event=Alert name=New IM");
+            host.LightAfter(5500);
+        }
+
+        [Fact]
+        public void Job8_TextMessagesRunTheStoredCommand()
+        {
+            host.Feed("sms=1");
+            Assert.DoesNotContain("Text", host.LightAfter(800));
+            host.Feed("sms=0");
+            Registry.SetDwordValue("Teams_SMS_Enabled", 1);
+            host.Feed("sms=1");
+            host.Light("Alert colour=255,69,0 sound=5 volume=75 event=Alert name=Text");
+            host.MoveMouse();
+            host.Light("name=Available");
+            foreach (var command in new[] { "blink:Blink colour=255,69,0 on=10 off=10 event=Alert name=Text", "light:Light colour=255,69,0 event=Alert name=Text",
+                "pulse:Pulse colour=255,69,0 event=Alert name=Text", "ColorWithFlash:ColorWithFlash colour=255,69,0 flash=0,0,100 event=Presence name=Text" })
+            {
+                Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Zentadex\Busylight\SMSTextMessage", "Command", command.Split(':')[0]);
+                host.Ui(() => Host.Field<Button>(form, "btnTest").PerformClick());
+                host.Light(command.Substring(command.IndexOf(':') + 1));
+                host.MoveMouse();
+                host.Light("name=Available");
+            }
+        }
+
+        [Fact]
+        public void Job9_MenusStoreCheckAndShow()
+        {
+            Click("tsmiTelephoneNordic");
+            host.Light("AlertAndReturn colour=100,0,0 sound=6 volume=75 event=Alert name=Test", "EndEvent event=Alert name=Test", "name=Available");
+            Assert.True(Checked("tsmiTelephoneNordic") && !Checked("tsmiOpenOffice"));
+            Click("tsmiVol050");
+            host.Light("sound=6 volume=50");
+            Assert.True(Checked("tsmiVol050"));
+
+            host.Feed("availability=9500");
+            host.Light("Light colour=100,0,0 event=Presence name=Do-Not-Disturb");
+            Click("tsmiDnDPurple");
+            host.Light("Light colour=67,2,100 event=Presence name=Do-Not-Disturb");
+            Assert.True(Checked("tsmiDnDPurple"));
+
+            host.Feed("activity=on-the-phone");
+            host.Light("name=On-The-Phone");
+            Click("tsmiBiCRed");
+            Assert.Equal("Red", Registry.GetStringValue("BusyInACallColor"));
+            Assert.True(Checked("tsmiBiCRed") && !Checked("tsmiBiCPulse"));
+
+            host.Feed("activity=", "availability=200");
+            host.Light("name=Available");
+            Click("tsmiBrightnessHigh");
+            host.Light("Light colour=0,200,0 event=Presence name=Available");
+            Assert.True(Checked("tsmiBrightnessHigh"));
+
+            Click("tsmiIMOff");
+            Assert.True(Checked("tsmiIMOff"));
+            Assert.Equal(0, Registry.GetDwordValue("IMAlert", 1));
+
+            Click("tsmiResetLight");
+            host.Light("Logout MS Teams", "Light colour=0,200,0 event=Presence name=Available");
+
+            host.UiBegin(() => Item("tsmiAbout").PerformClick());
+            var about = host.Dialog<frmAboutBox>();
+            Assert.Contains("Connected devices:\r\nBusylight", host.Ui(() => about.lblInfo.Text));
+            host.Ui(() => about.Close());
+        }
+
+        [Fact]
+        public void Job9_ZExitLogsTheLightOutThenTheConfigCheckOnLaterStarts()
+        {
+            host.UiBegin(() => Item("tsmiExit").PerformClick());
+            host.Light("Logout MS Teams");
+            for (int i = 0; i < 100 && !form.IsDisposed; i++) Thread.Sleep(50);
+            Assert.True(form.IsDisposed);
+
+            // passes with IgnoreTeamsConfigIssue, then with the icon info (no IM client made)
+            OfficeIMLib.OfficeIMClient.DefaultIMApp = "Cisco Spark";
+            Registry.SetDwordValue("IgnoreTeamsConfigIssue", 1);
+            int connects = Host.Count("connected to IM provider");
+            var second = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
+            Host.WaitForLog("connected to IM provider", connects);
+            host.UiBegin(() => second.Close());
+            for (int i = 0; i < 100 && !second.IsDisposed; i++) Thread.Sleep(50);
+
+            // (no host-state changes from here: the closed programs' forms still listen in this process)
+            Registry.SetDwordValue("IgnoreTeamsConfigIssue", 0);
+            Registry.SetDwordValue("UseTeamsIconInfo", 1);
+            var third = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
+            Assert.Null(Host.Field<OfficeIMLib.OfficeIMClient>(third, "IMClientClient"));
+            host.UiBegin(() => third.Close());
+            for (int i = 0; i < 100 && !third.IsDisposed; i++) Thread.Sleep(50);
+
+            // else the settings dialog, and the program closes (last: it ends its program in Load)
+            Registry.SetDwordValue("UseTeamsIconInfo", 0);
+            var fourth = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
+            var dialog = host.Dialog<frmWebexConfig>();
+            host.Ui(() => dialog.btnOK.PerformClick());
+            Assert.Equal("Teams", OfficeIMLib.OfficeIMClient.DefaultIMApp);
+            host.Ui(() => dialog.btnOK.PerformClick());
+            for (int i = 0; i < 100 && !fourth.IsDisposed; i++) Thread.Sleep(50);
+            Assert.True(fourth.IsDisposed);
+        }
+    }
+}
