@@ -120,7 +120,7 @@ namespace Zentadex
         /// </summary>
         private void notifyIcon1_Click(object sender, EventArgs e)
         {
-            if ((e as MouseEventArgs).Button == MouseButtons.Left)
+            if ((e as MouseEventArgs)?.Button == MouseButtons.Left) // Mono delivers plain EventArgs
             {
                 var mi = typeof(NotifyIcon)
                    .GetMethod("ShowContextMenu",
@@ -820,7 +820,7 @@ namespace Zentadex
                     busyLight.doNotDisturb();
                     break;
                 case PresenceFor3rd.PresenceFor3rd_InMeeting:
-                    busyLight.InAZoomMeeting();
+                    busyLight.In_A_Meeting();
                     break;
                 case PresenceFor3rd.PresenceFor3rd_Offline:
                     busyLight.Off();
@@ -880,7 +880,7 @@ namespace Zentadex
             Logger.WriteLine("Busylight: Running on " + Registry.WindowsVersion());
             this.dgStatus.AutoGenerateColumns = false;
             this.busyLight = new BusyLight(this);
-            this.busyLight.BusyLightChanged += new Action(busyLight_BusyLightChanged);
+            this.busyLight.BusyLightChanged += busyLight_BusyLightChanged;
             SetMenus();
             Microsoft.Win32.SystemEvents.SessionSwitch += new Microsoft.Win32.SessionSwitchEventHandler(SystemEvents_SessionSwitch);
             Microsoft.Win32.SystemEvents.PowerModeChanged += new Microsoft.Win32.PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
@@ -893,7 +893,7 @@ namespace Zentadex
         /// Post queues the resync and returns immediately. The device event is not held up waiting
         /// for the presence round trip.
         /// </summary>
-        void busyLight_BusyLightChanged()
+        void busyLight_BusyLightChanged(object sender, EventArgs e)
         {
             SetMenus();
             Logger.WriteLine("BusyLightChanged: synchronizing Busylight");
@@ -948,6 +948,9 @@ namespace Zentadex
             zc = new ZoomClient();
             zc.OnPresenceReceived += Zc_OnPresenceReceived;
             zc.ConnectToZoom();
+            var tmrResyncZoom = new System.Windows.Forms.Timer(components) { Interval = 5000 };
+            tmrResyncZoom.Tick += TmrResyncZoom_Tick;
+            tmrResyncZoom.Start();
         }
 
         protected override void WndProc(ref Message m)

@@ -141,6 +141,15 @@ namespace Zentadex
             _actualPresence = null;
         }
 
+        /// <summary>
+        /// True while a presence is set, that is, since the last ResetInternalPresence something
+        /// was shown.
+        /// </summary>
+        internal bool InternalPresenceSet()
+        {
+            return _actualPresence != null;
+        }
+
         internal void LogDefaultValues()
         {
             Logger.WriteLine(" Value for DefaultBrightness: " + Registry.GetDwordValue("DefaultBrightness", -1));

@@ -163,6 +163,9 @@ namespace Zentadex.Tests
 
         public void Dispose()
         {
+            // close what is still open, so no tray icon is left to Mono's finalizer at exit
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => !f.IsDisposed).ToList())
+                form.Invoke(new Action(form.Close));
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Policies\Zentadex", false);
         }
     }
