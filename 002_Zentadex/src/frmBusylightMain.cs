@@ -869,6 +869,7 @@ namespace Zentadex
         /// Null until frmBusylightMain_Shown runs.
         /// </summary>
         private ZoomClient zc = null;
+        private System.Windows.Forms.Timer tmrResyncZoom;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -948,9 +949,6 @@ namespace Zentadex
             zc = new ZoomClient();
             zc.OnPresenceReceived += Zc_OnPresenceReceived;
             zc.ConnectToZoom();
-            var tmrResyncZoom = new System.Windows.Forms.Timer(components) { Interval = 5000 };
-            tmrResyncZoom.Tick += TmrResyncZoom_Tick;
-            tmrResyncZoom.Start();
         }
 
         protected override void WndProc(ref Message m)
@@ -1018,6 +1016,10 @@ namespace Zentadex
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.niMain = new System.Windows.Forms.NotifyIcon(this.components);
             this.cmsMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tmrResyncZoom = new System.Windows.Forms.Timer(this.components);
+            this.tmrResyncZoom.Enabled = true;
+            this.tmrResyncZoom.Interval = 5000;
+            this.tmrResyncZoom.Tick += new System.EventHandler(this.TmrResyncZoom_Tick);
             this.tsmiSound = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAVRingtones = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiOpenOffice = new System.Windows.Forms.ToolStripMenuItem();

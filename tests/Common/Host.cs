@@ -39,17 +39,6 @@ namespace Zentadex.Tests
         Control ui;
         int mark;
 
-        // Mono binds its Windows Forms synchronization context to the first UI thread, so every
-        // start runs on this one thread, one after the other, as in one process.
-        static readonly System.Collections.Concurrent.BlockingCollection<Action> starts = new System.Collections.Concurrent.BlockingCollection<Action>();
-        static Host()
-        {
-            var thread = new Thread(() => { foreach (var start in starts.GetConsumingEnumerable()) start(); });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-        }
-
         public Host(params string[] initial)
         {
             Environment.SetEnvironmentVariable("ZENTADEX_HOST_STATE", Path.Combine(Path.GetTempPath(), "zentadex-tests-" + Guid.NewGuid() + ".txt"));
@@ -64,7 +53,16 @@ namespace Zentadex.Tests
         public T Start<T>(Assembly program, params string[] args) where T : Form
         {
             var before = Application.OpenForms.OfType<T>().ToList();
-            starts.Add(() => program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { args }));
+            // Mono binds its Windows Forms synchronization context (posted work) to the first UI
+            // thread, so only the first start of a test run may rely on it; later starts do not.
+            var thread = new Thread(() =>
+            {
+                try { program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { args }); }
+                catch (Exception e) { Console.Error.WriteLine("program ended with " + e); }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
             T form = Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => !before.Contains(f) && f.IsHandleCreated), typeof(T).Name);
             ui = form;
             return form;
@@ -127,6 +125,19 @@ namespace Zentadex.Tests
             return Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible), typeof(T).Name);
         }
 
+        /// <summary>The started program's menu items, as a user sees and clicks them.</summary>
+        public ToolStripMenuItem Item(string name) { return Field<ToolStripMenuItem>(ui, name); }
+        public bool Shown(string name) { return Ui(() => Item(name).Available); }
+        public bool Checked(string name) { return Ui(() => Item(name).Checked); }
+        public void Click(string name) { Ui(() => Item(name).PerformClick()); }
+
+        /// <summary>Waits until the form is closed and disposed.</summary>
+        public static bool Closed(Form form)
+        {
+            for (int i = 0; i < 100 && !form.IsDisposed; i++) Thread.Sleep(50);
+            return form.IsDisposed;
+        }
+
         /// <summary>A designer field of a form (menu items are private to the form).</summary>
         public static T Field<T>(object owner, string name)
         {
@@ -135,7 +146,8 @@ namespace Zentadex.Tests
 
         public static string Log()
         {
-            return File.ReadAllText(Logger.LogFile);
+            using (var reader = new StreamReader(new FileStream(Logger.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd(); // the program goes on appending
         }
 
         /// <summary>Waits until the program's log holds the text more than the given number of times.</summary>

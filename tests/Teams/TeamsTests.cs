@@ -43,27 +43,22 @@ namespace Zentadex.Tests
             host.LightAfter(300);
         }
 
-        ToolStripMenuItem Item(string name) { return Host.Field<ToolStripMenuItem>(form, name); }
-        bool Shown(string name) { return host.Ui(() => Item(name).Available); }
-        bool Checked(string name) { return host.Ui(() => Item(name).Checked); }
-        void Click(string name) { host.Ui(() => Item(name).PerformClick()); }
-
         [Fact]
         public void Job1_StartShowsTheFormAndTheMenuForTheConnectedLight()
         {
             Assert.True(host.Ui(() => form.Visible && Host.Field<Button>(form, "btnTest").Visible && Host.Field<Button>(form, "button1").Visible));
             foreach (var item in new[] { "tsmiSound", "tsmiColours", "tsmiNotifications", "tsmiAbout", "tsmiResetLight", "tsmiExit", "tsmiMeeting", "tsmiAlertCallQueue" })
-                Assert.True(Shown(item), item);
-            Assert.Equal("New activity", host.Ui(() => Item("tsmiIMAlert").Text));
-            Assert.True(Checked("tsmiVol075") && Checked("tsmiOpenOffice") && Checked("tsmiMeetingPulse") && Checked("tsmiIMFlashAndSound"));
-            Assert.False(Checked("tsmiAlertCallQueue"));
+                Assert.True(host.Shown(item), item);
+            Assert.Equal("New activity", host.Ui(() => host.Item("tsmiIMAlert").Text));
+            Assert.True(host.Checked("tsmiVol075") && host.Checked("tsmiOpenOffice") && host.Checked("tsmiMeetingPulse") && host.Checked("tsmiIMFlashAndSound"));
+            Assert.False(host.Checked("tsmiAlertCallQueue"));
 
             host.Feed("light=0");
             host.LightAfter(500);
-            Assert.False(Shown("tsmiSound") || Shown("tsmiColours") || Shown("tsmiResetLight"));
+            Assert.False(host.Shown("tsmiSound") || host.Shown("tsmiColours") || host.Shown("tsmiResetLight"));
             host.Feed("light=1");
             host.Light("name=Available");
-            Assert.True(Shown("tsmiSound"));
+            Assert.True(host.Shown("tsmiSound"));
         }
 
         [Fact]
@@ -83,9 +78,9 @@ namespace Zentadex.Tests
             host.Light("name=Available");
             host.Feed("activity=in-a-meeting");
             host.Light("Pulse colour=100,0,0 steps=100,80,60,40,60,80,100 event=Presence name=In-A-Meeting");
-            Click("tsmiMeetingSolid");
+            host.Click("tsmiMeetingSolid");
             Assert.Equal("Solid", Registry.GetStringValue("In_A_Meeting"));
-            Assert.True(Checked("tsmiMeetingSolid") && !Checked("tsmiMeetingPulse"));
+            Assert.True(host.Checked("tsmiMeetingSolid") && !host.Checked("tsmiMeetingPulse"));
             host.Feed("activity=", "availability=100");
             host.Light("name=Available");
             host.Feed("activity=in-a-meeting");
@@ -135,15 +130,15 @@ namespace Zentadex.Tests
             host.Feed("queuecall=1");
             Assert.DoesNotContain("Call Alert", host.LightAfter(800));
             host.Feed("queuecall=0");
-            Click("tsmiAlertCallQueue");
+            host.Click("tsmiAlertCallQueue");
             Assert.Equal(1, Registry.GetDwordValue("CallQueueAlert", 0));
-            Assert.True(Checked("tsmiAlertCallQueue"));
+            Assert.True(host.Checked("tsmiAlertCallQueue"));
             host.Feed("queuecall=1");
             host.Light("Alert colour=0,0,100 sound=5 volume=75 event=Alert name=Call Alert");
             host.Feed("queuecall=0");
             host.Light("Pulse colour=0,0,100 steps=100,80,60,40,60,80,100 event=Alert name=Call Alert");
             host.Light("EndEvent event=Alert name=Call Alert", "name=Available");
-            Click("tsmiAlertCallQueue");
+            host.Click("tsmiAlertCallQueue");
             Assert.Equal(0, Registry.GetDwordValue("CallQueueAlert", 1));
         }
 
@@ -188,39 +183,39 @@ namespace Zentadex.Tests
         [Fact]
         public void Job9_MenusStoreCheckAndShow()
         {
-            Click("tsmiTelephoneNordic");
+            host.Click("tsmiTelephoneNordic");
             host.Light("AlertAndReturn colour=100,0,0 sound=6 volume=75 event=Alert name=Test", "EndEvent event=Alert name=Test", "name=Available");
-            Assert.True(Checked("tsmiTelephoneNordic") && !Checked("tsmiOpenOffice"));
-            Click("tsmiVol050");
+            Assert.True(host.Checked("tsmiTelephoneNordic") && !host.Checked("tsmiOpenOffice"));
+            host.Click("tsmiVol050");
             host.Light("sound=6 volume=50");
-            Assert.True(Checked("tsmiVol050"));
+            Assert.True(host.Checked("tsmiVol050"));
 
             host.Feed("availability=9500");
             host.Light("Light colour=100,0,0 event=Presence name=Do-Not-Disturb");
-            Click("tsmiDnDPurple");
+            host.Click("tsmiDnDPurple");
             host.Light("Light colour=67,2,100 event=Presence name=Do-Not-Disturb");
-            Assert.True(Checked("tsmiDnDPurple"));
+            Assert.True(host.Checked("tsmiDnDPurple"));
 
             host.Feed("activity=on-the-phone");
             host.Light("name=On-The-Phone");
-            Click("tsmiBiCRed");
+            host.Click("tsmiBiCRed");
             Assert.Equal("Red", Registry.GetStringValue("BusyInACallColor"));
-            Assert.True(Checked("tsmiBiCRed") && !Checked("tsmiBiCPulse"));
+            Assert.True(host.Checked("tsmiBiCRed") && !host.Checked("tsmiBiCPulse"));
 
             host.Feed("activity=", "availability=200");
             host.Light("name=Available");
-            Click("tsmiBrightnessHigh");
+            host.Click("tsmiBrightnessHigh");
             host.Light("Light colour=0,200,0 event=Presence name=Available");
-            Assert.True(Checked("tsmiBrightnessHigh"));
+            Assert.True(host.Checked("tsmiBrightnessHigh"));
 
-            Click("tsmiIMOff");
-            Assert.True(Checked("tsmiIMOff"));
+            host.Click("tsmiIMOff");
+            Assert.True(host.Checked("tsmiIMOff"));
             Assert.Equal(0, Registry.GetDwordValue("IMAlert", 1));
 
-            Click("tsmiResetLight");
+            host.Click("tsmiResetLight");
             host.Light("Logout MS Teams", "Light colour=0,200,0 event=Presence name=Available");
 
-            host.UiBegin(() => Item("tsmiAbout").PerformClick());
+            host.UiBegin(() => host.Item("tsmiAbout").PerformClick());
             var about = host.Dialog<frmAboutBox>();
             Assert.Contains("Connected devices:\r\nBusylight", host.Ui(() => about.lblInfo.Text));
             host.Ui(() => about.Close());
@@ -229,10 +224,9 @@ namespace Zentadex.Tests
         [Fact]
         public void Job9_ZExitLogsTheLightOutThenTheConfigCheckOnLaterStarts()
         {
-            host.UiBegin(() => Item("tsmiExit").PerformClick());
+            host.UiBegin(() => host.Item("tsmiExit").PerformClick());
             host.Light("Logout MS Teams");
-            for (int i = 0; i < 100 && !form.IsDisposed; i++) Thread.Sleep(50);
-            Assert.True(form.IsDisposed);
+            Assert.True(Host.Closed(form));
 
             // passes with IgnoreTeamsConfigIssue, then with the icon info (no IM client made)
             OfficeIMLib.OfficeIMClient.DefaultIMApp = "Cisco Spark";
@@ -241,7 +235,7 @@ namespace Zentadex.Tests
             var second = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
             Host.WaitForLog("connected to IM provider", connects);
             host.UiBegin(() => second.Close());
-            for (int i = 0; i < 100 && !second.IsDisposed; i++) Thread.Sleep(50);
+            Host.Closed(second);
 
             // (no host-state changes from here: the closed programs' forms still listen in this process)
             Registry.SetDwordValue("IgnoreTeamsConfigIssue", 0);
@@ -249,7 +243,7 @@ namespace Zentadex.Tests
             var third = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
             Assert.Null(Host.Field<OfficeIMLib.OfficeIMClient>(third, "IMClientClient"));
             host.UiBegin(() => third.Close());
-            for (int i = 0; i < 100 && !third.IsDisposed; i++) Thread.Sleep(50);
+            Host.Closed(third);
 
             // else the settings dialog, and the program closes (last: it ends its program in Load)
             Registry.SetDwordValue("UseTeamsIconInfo", 0);
@@ -258,8 +252,7 @@ namespace Zentadex.Tests
             host.Ui(() => dialog.btnOK.PerformClick());
             Assert.Equal("Teams", OfficeIMLib.OfficeIMClient.DefaultIMApp);
             host.Ui(() => dialog.btnOK.PerformClick());
-            for (int i = 0; i < 100 && !fourth.IsDisposed; i++) Thread.Sleep(50);
-            Assert.True(fourth.IsDisposed);
+            Assert.True(Host.Closed(fourth));
         }
     }
 }

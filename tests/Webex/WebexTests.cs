@@ -47,31 +47,26 @@ namespace Zentadex.Tests
             host.LightAfter(300);
         }
 
-        ToolStripMenuItem Item(string name) { return Host.Field<ToolStripMenuItem>(form, name); }
-        bool Shown(string name) { return host.Ui(() => Item(name).Available); }
-        bool Checked(string name) { return host.Ui(() => Item(name).Checked); }
-        void Click(string name) { host.Ui(() => Item(name).PerformClick()); }
-
         [Fact]
         public void Job1_StartShowsTheMenuForTheConnectedLightAndFollowsDeviceChanges()
         {
-            Assert.True(Shown("tsmiSound") && Shown("tsmiColours") && Shown("tsmiNotifications") && Shown("tsmiAbout") && Shown("tsmiExit"));
-            Assert.False(Shown("tsmiResetLight"));
-            Assert.True(Checked("tsmiVol075") && Checked("tsmiOpenOffice") && Checked("tsmiBiCPulse") && Checked("tsmiDnDRed"));
+            Assert.True(host.Shown("tsmiSound") && host.Shown("tsmiColours") && host.Shown("tsmiNotifications") && host.Shown("tsmiAbout") && host.Shown("tsmiExit"));
+            Assert.False(host.Shown("tsmiResetLight"));
+            Assert.True(host.Checked("tsmiVol075") && host.Checked("tsmiOpenOffice") && host.Checked("tsmiBiCPulse") && host.Checked("tsmiDnDRed"));
 
             host.Feed("sound=0");
             host.Light("Available");
-            Assert.False(Shown("tsmiSound"));
-            Assert.True(Shown("tsmiColours"));
+            Assert.False(host.Shown("tsmiSound"));
+            Assert.True(host.Shown("tsmiColours"));
 
             host.Feed("light=0");
             host.LightAfter(500);
-            Assert.False(Shown("tsmiSound") || Shown("tsmiColours"));
+            Assert.False(host.Shown("tsmiSound") || host.Shown("tsmiColours"));
 
             host.Feed("light=1", "sound=1", "hub=1");
             string light = host.Light("RegisterDataSource Webex", "name=Available");
             Assert.Equal(2, light.Split('\n').Count(l => l.Contains("CreateInitialPriority")));
-            Assert.True(Shown("tsmiSound"));
+            Assert.True(host.Shown("tsmiSound"));
             host.Feed("hub=0");
             host.Feed("hub=1");
             Assert.DoesNotContain("RegisterDataSource", host.Light("name=Available"));
@@ -191,46 +186,46 @@ namespace Zentadex.Tests
         [Fact]
         public void Job6_MenusStoreCheckAndShow()
         {
-            Click("tsmiTelephoneNordic");
+            host.Click("tsmiTelephoneNordic");
             host.Light("AlertAndReturn colour=100,0,0 sound=6 volume=75 event=Alert name=Test", "EndEvent event=Alert name=Test", "name=Available");
             Assert.Equal(6, Registry.GetDwordValue("SoundClip", 0));
-            Assert.True(Checked("tsmiTelephoneNordic"));
-            Assert.False(Checked("tsmiOpenOffice"));
+            Assert.True(host.Checked("tsmiTelephoneNordic"));
+            Assert.False(host.Checked("tsmiOpenOffice"));
 
-            Click("tsmiVol025");
+            host.Click("tsmiVol025");
             host.Light("sound=6 volume=25");
-            Assert.True(Checked("tsmiVol025") && !Checked("tsmiVol075"));
+            Assert.True(host.Checked("tsmiVol025") && !host.Checked("tsmiVol075"));
 
             host.Feed("availability=7000");
             host.Light("name=On-The-Phone");
-            Click("tsmiBiCYellow");
+            host.Click("tsmiBiCYellow");
             Assert.Equal("Yellow", Registry.GetStringValue("BusyInACallColor"));
-            Assert.True(Checked("tsmiBiCYellow") && !Checked("tsmiBiCPulse"));
-            Click("tsmiBiCRed");
-            Assert.True(Checked("tsmiBiCRed"));
+            Assert.True(host.Checked("tsmiBiCYellow") && !host.Checked("tsmiBiCPulse"));
+            host.Click("tsmiBiCRed");
+            Assert.True(host.Checked("tsmiBiCRed"));
 
             host.Feed("availability=9500");
             host.Light("Light colour=100,0,0 event=Presence name=Do-Not-Disturb");
-            Click("tsmiDnDPurple");
+            host.Click("tsmiDnDPurple");
             host.Light("Light colour=67,2,100 event=Presence name=Do-Not-Disturb");
-            Assert.True(Checked("tsmiDnDPurple") && !Checked("tsmiDnDRed"));
-            Click("tsmiDnDRed");
+            Assert.True(host.Checked("tsmiDnDPurple") && !host.Checked("tsmiDnDRed"));
+            host.Click("tsmiDnDRed");
             host.Light("Light colour=100,0,0 event=Presence name=Do-Not-Disturb");
 
             host.Feed("availability=3000");
-            Click("tsmiBrightnessLow");
+            host.Click("tsmiBrightnessLow");
             host.Light("Light colour=0,50,0 event=Presence name=Available");
             Assert.Equal((int)BusylightBrigthness.Low, Registry.GetDwordValue("DefaultBrightness", -1));
-            Assert.True(Checked("tsmiBrightnessLow") && !Checked("tsmiBrightnessNormal"));
-            Click("tsmiBrightnessNormal");
+            Assert.True(host.Checked("tsmiBrightnessLow") && !host.Checked("tsmiBrightnessNormal"));
+            host.Click("tsmiBrightnessNormal");
 
-            Click("tsmiIMOff");
-            Assert.True(Checked("tsmiIMOff") && !Checked("tsmiIMFlashAndSound"));
+            host.Click("tsmiIMOff");
+            Assert.True(host.Checked("tsmiIMOff") && !host.Checked("tsmiIMFlashAndSound"));
             host.Feed("chat=1");
             Assert.DoesNotContain("Jingle", host.LightAfter(800));
             host.Feed("chat=0");
-            Click("tsmiIMFlash");
-            Assert.True(Checked("tsmiIMFlash"));
+            host.Click("tsmiIMFlash");
+            Assert.True(host.Checked("tsmiIMFlash"));
             Assert.Equal(0, Registry.GetDwordValue("IMAlertWithSound", 1));
             host.LightAfter(5000);
         }
@@ -243,23 +238,22 @@ namespace Zentadex.Tests
             host.Feed("sound=1");
             host.Light("name=Available");
             Thread.Sleep(300);
-            Assert.True(Checked("tsmiVol050"));
-            Assert.False(host.Ui(() => Item("tsmiVol050").Enabled || Item("tsmiVol100").Enabled));
-            Assert.True(host.Ui(() => Item("tsmiBiCRed").Enabled));
+            Assert.True(host.Checked("tsmiVol050"));
+            Assert.False(host.Ui(() => host.Item("tsmiVol050").Enabled || host.Item("tsmiVol100").Enabled));
+            Assert.True(host.Ui(() => host.Item("tsmiBiCRed").Enabled));
         }
 
         [Fact]
         public void Job8_AboutShowsTheConnectedDevicesInTheChosenLanguageThenExitEnds()
         {
-            host.UiBegin(() => Item("tsmiAbout").PerformClick());
+            host.UiBegin(() => host.Item("tsmiAbout").PerformClick());
             var about = host.Dialog<frmAboutBox>();
             Assert.Contains("Angeschlossene Geräte:\r\nBusylight", host.Ui(() => about.lblInfo.Text));
             host.Ui(() => about.Close());
 
-            host.UiBegin(() => Item("tsmiExit").PerformClick());
+            host.UiBegin(() => host.Item("tsmiExit").PerformClick());
             host.Light("Logout Webex");
-            for (int i = 0; i < 100 && !form.IsDisposed; i++) Thread.Sleep(50);
-            Assert.True(form.IsDisposed);
+            Assert.True(Host.Closed(form));
         }
 
         /// <summary>Last, as it ends its program in Load: a start without "Cisco Spark" as default IM app.</summary>
@@ -274,12 +268,11 @@ namespace Zentadex.Tests
             Host.WaitForLog("Exception on setting UI Language", languageErrors);
             host.Ui(() => dialog.btnOK.PerformClick());
             Assert.Equal("Cisco Spark", OfficeIMLib.OfficeIMClient.DefaultIMApp);
-            // the unknown name kept the culture this thread had: German, from the start before
-            Assert.Equal("de-DE", host.Ui(() => Thread.CurrentThread.CurrentUICulture.Name));
-            Assert.Contains("Bitte starten Sie IM Client neu", host.Ui(() => dialog.lblMessage.Text));
+            // the unknown name kept the default culture, so the texts come in its language
+            Assert.Equal(System.Globalization.CultureInfo.CurrentUICulture.Name, host.Ui(() => Thread.CurrentThread.CurrentUICulture.Name));
+            Assert.Contains(LocalizationUtil.GetLocString(LocalizationUtil.LocString.PleaseRestartIMClient), host.Ui(() => dialog.lblMessage.Text));
             host.Ui(() => dialog.btnOK.PerformClick());
-            for (int i = 0; i < 100 && !first.IsDisposed; i++) Thread.Sleep(50);
-            Assert.True(first.IsDisposed);
+            Assert.True(Host.Closed(first));
         }
 
         [Fact]
