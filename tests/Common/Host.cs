@@ -9,10 +9,6 @@ using Zentadex.Stubs;
 
 namespace Zentadex.Tests
 {
-    /// <summary>
-    /// Runs the program's forms on one UI thread with a message loop, as Program does, feeds the
-    /// stand-ins through the host-state file and reads what the light stand-in prints.
-    /// </summary>
     /// <summary>Runs a class's tests in the order of their names (Job1 … Job9), as a user goes through them.</summary>
     public class ByName : Xunit.Sdk.ITestCaseOrderer
     {
@@ -22,6 +18,10 @@ namespace Zentadex.Tests
         }
     }
 
+    /// <summary>
+    /// Starts a program through its own Main on a UI thread, as a user's start does, feeds the
+    /// stand-ins through the host-state file and reads what the light stand-in prints.
+    /// </summary>
     public sealed class Host : IDisposable
     {
         /// <summary>Keeps what is printed for the checks and passes it on to the runner's output.</summary>
