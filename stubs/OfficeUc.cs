@@ -1,7 +1,7 @@
 // Stand-in for the Office UC interop (namespace Microsoft.Office.Uc) and for the meeting client
 // acting as the Office IM provider: only the members OfficeIMLib calls. The provider's own contact
-// takes its availability (a number) and activity (text) from the host-state file, and a change of
-// either raises OnContactInformationChanged. RegisterIMProvider (below) registers it on this machine.
+// takes its availability (a number) and activity (text) from the host-state file; once subscribed,
+// a change of either raises OnContactInformationChanged. RegisterIMProvider (below) registers it on this machine.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -35,10 +35,15 @@ namespace Microsoft.Office.Uc
 
     public class Contact
     {
+        bool subscribed;
+
         public event ContactInformationChangedEventHandler OnContactInformationChanged;
 
-        internal Contact()
+        /// <summary>From a subscription on, presence changes are reported.</summary>
+        internal void Subscribe()
         {
+            if (subscribed) return;
+            subscribed = true;
             HostState.Changed += (key, value) =>
             {
                 if (key == "availability" || key == "activity")
@@ -62,7 +67,7 @@ namespace Microsoft.Office.Uc
     {
         readonly List<Contact> contacts = new List<Contact>();
         public void AddContact(Contact contact) { contacts.Add(contact); }
-        public void Subscribe(ContactSubscriptionRefreshRate rate, ContactInformationType[] types) { }
+        public void Subscribe(ContactSubscriptionRefreshRate rate, ContactInformationType[] types) { contacts.ForEach(c => c.Subscribe()); }
     }
 
     public class ContactManager
