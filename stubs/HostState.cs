@@ -1,7 +1,7 @@
 // Stand-in plumbing, not part of any real product: the state of the meeting client and of the
 // light that the stand-ins in this folder act out. It is read from one file of key=value lines
 // (path in ZENTADEX_HOST_STATE, else zentadex-host.txt in the temp folder), polled twice a second;
-// each changed key is reported through Changed.
+// each changed key is reported through Changed, and Soon lets a stand-in report what it finds at its start.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,6 +53,13 @@ namespace Zentadex.Stubs
             catch (IOException) { }
             catch (UnauthorizedAccessException) { }
             return result;
+        }
+
+        /// <summary>Runs the action once, a second from now: a real part reports the state it finds when it starts.</summary>
+        public static void Soon(Action action)
+        {
+            Timer once = null;
+            once = new Timer(_ => { once.Dispose(); action(); }, null, 1000, Timeout.Infinite);
         }
 
         /// <summary>Reads the file now and reports what changed since the last read.</summary>

@@ -2,7 +2,8 @@
 // programs call, nothing more. It shows each command it gets as one line on standard output
 // ("light: <method> colour=r,g,b sound=n volume=n event=<type> name=<name>") while a light is
 // connected. Which devices are connected comes from the host-state file (keys light, sound, omega,
-// kuandobox, hub); a change raises OnBusylightChanged, a hub change OnHubModeChanged.
+// kuandobox, hub); a change raises OnBusylightChanged, a hub change OnHubModeChanged, and a device
+// connected when the SDK starts is reported the same way.
 using System;
 using System.Collections.Generic;
 using Zentadex.Stubs;
@@ -98,6 +99,11 @@ namespace Busylight
         {
             datasource = datasourcename;
             HostState.Changed += HostState_Changed;
+            HostState.Soon(() =>
+            {
+                if (IsHubConnected) OnHubModeChanged?.Invoke();
+                if (IsLightSupported || IsInputEventSupported) OnBusylightChanged?.Invoke();
+            });
         }
 
         void HostState_Changed(string key, string value)

@@ -1,7 +1,7 @@
 // Stand-in for the Office UC interop (namespace Microsoft.Office.Uc) and for the meeting client
 // acting as the Office IM provider: only the members OfficeIMLib calls. The provider's own contact
-// takes its availability (a number) and activity (text) from the host-state file; once subscribed,
-// a change of either raises OnContactInformationChanged. RegisterIMProvider (below) registers it on this machine.
+// takes its availability (a number) and activity (text) from the host-state file; a subscription
+// delivers them once, then each change of either raises OnContactInformationChanged. RegisterIMProvider (below) registers it on this machine.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -39,16 +39,21 @@ namespace Microsoft.Office.Uc
 
         public event ContactInformationChangedEventHandler OnContactInformationChanged;
 
-        /// <summary>From a subscription on, presence changes are reported.</summary>
+        /// <summary>A subscription delivers the current presence, and from then on each change.</summary>
         internal void Subscribe()
         {
+            HostState.Soon(Report);
             if (subscribed) return;
             subscribed = true;
             HostState.Changed += (key, value) =>
             {
-                if (key == "availability" || key == "activity")
-                    OnContactInformationChanged?.Invoke(this, new ContactInformationChangedEventData());
+                if (key == "availability" || key == "activity") Report();
             };
+        }
+
+        void Report()
+        {
+            OnContactInformationChanged?.Invoke(this, new ContactInformationChangedEventData());
         }
 
         public ContactInformationDictionary BatchGetContactInformation(ContactInformationType[] types)

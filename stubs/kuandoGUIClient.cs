@@ -1,7 +1,8 @@
 // Stand-in for the vendor's GUI client (namespace BusylightSDK), which on Windows watches the
 // meeting client's windows for calls, chats, texts and the presence icon. Here it takes them from
-// the host-state file: call, queuecall, chat, sms (1 raises the event with true, back to 0 with
-// false) and teams (a TeamsPresenceStates name), while started.
+// the host-state file: call, queuecall, chat, sms (1 raises the event with true, back to 0 or
+// absent with false, each only on a change of that on/off state) and teams (a TeamsPresenceStates
+// name), while started; the icon's state at the start is reported too.
 using System;
 using System.Collections.Generic;
 using Zentadex.Stubs;
@@ -50,10 +51,12 @@ namespace BusylightSDK
         public static event Action<bool> OnIncomingChat;
         public static event Action<bool> OnIncomingSMS;
         public static event Action<TeamsPresenceStates> OnPresenceChanged;
+        readonly HashSet<string> incoming = new HashSet<string>(); // the keys reported as on
 
         public void Start()
         {
             HostState.Changed += HostState_Changed;
+            HostState.Soon(ReportPresence);
         }
 
         public void Stop()
@@ -67,19 +70,23 @@ namespace BusylightSDK
             return Enum.TryParse(HostState.Get("teams", ""), out TeamsPresenceStates state) ? state : (TeamsPresenceStates?)null;
         }
 
+        void ReportPresence()
+        {
+            var state = GetPresenceState();
+            if (state != null) OnPresenceChanged?.Invoke(state.Value);
+        }
+
         void HostState_Changed(string key, string value)
         {
             bool on = value == "1";
+            if (key != "teams" && (on ? !incoming.Add(key) : !incoming.Remove(key))) return; // on/off unchanged
             switch (key)
             {
                 case "call": OnIncomingCall?.Invoke(on); break;
                 case "queuecall": OnIncomingCallQueueCall?.Invoke(on); break;
                 case "chat": OnIncomingChat?.Invoke(on); break;
                 case "sms": OnIncomingSMS?.Invoke(on); break;
-                case "teams":
-                    var state = GetPresenceState();
-                    if (state != null) OnPresenceChanged?.Invoke(state.Value);
-                    break;
+                case "teams": ReportPresence(); break;
             }
         }
     }

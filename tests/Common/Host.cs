@@ -49,10 +49,11 @@ namespace Zentadex.Tests
             Feed(initial);
         }
 
-        /// <summary>Runs the program's Main on its own UI thread and returns its main form once open.</summary>
+        /// <summary>Runs the program's Main on its own UI thread and returns its main form once open and told of the light.</summary>
         public T Start<T>(Assembly program, params string[] args) where T : Form
         {
             var before = Application.OpenForms.OfType<T>().ToList();
+            int reports = Count("BusyLightChanged: synchronizing Busylight");
             // Mono binds its Windows Forms synchronization context (posted work) to the first UI
             // thread, so only the first start of a test run may rely on it; later starts do not.
             var thread = new Thread(() =>
@@ -65,6 +66,7 @@ namespace Zentadex.Tests
             thread.Start();
             T form = Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => !before.Contains(f) && f.IsHandleCreated), typeof(T).Name);
             ui = form;
+            WaitForLog("BusyLightChanged: synchronizing Busylight", reports); // the light's SDK reports the connected light a second after it starts
             return form;
         }
 
@@ -146,6 +148,7 @@ namespace Zentadex.Tests
 
         public static string Log()
         {
+            if (!File.Exists(Logger.LogFile)) return "";
             using (var reader = new StreamReader(new FileStream(Logger.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 return reader.ReadToEnd(); // the program goes on appending
         }

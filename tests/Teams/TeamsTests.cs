@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Uc;
@@ -8,11 +10,12 @@ using Xunit;
 
 namespace Zentadex.Tests
 {
-    /// <summary>The Teams program started with /visible, the IM provider "Teams" registered and set as default.</summary>
+    /// <summary>The Teams program started with /visible, the IM provider "Teams" registered and set as default, Busy already there.</summary>
     public sealed class TeamsProgram : IDisposable
     {
-        public readonly Host Host = new Host("light=1", "availability=3500", "activity=");
+        public readonly Host Host = new Host("light=1", "availability=7000", "activity=");
         public readonly frmBusylightMain Form;
+        public readonly string StartLight;
 
         public TeamsProgram()
         {
@@ -20,6 +23,7 @@ namespace Zentadex.Tests
             OfficeIMLib.OfficeIMClient.DefaultIMApp = "Teams";
             Form = Host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly, "/visible");
             Host.WaitForLog("connected to IM provider");
+            StartLight = Host.Light("Light colour=100,0,0 event=Presence name=Busy");
         }
 
         public void Dispose() { Host.Dispose(); }
@@ -30,11 +34,13 @@ namespace Zentadex.Tests
     {
         readonly Host host;
         readonly frmBusylightMain form;
+        readonly string startLight;
 
         public TeamsTests(TeamsProgram program)
         {
             host = program.Host;
             form = program.Form;
+            startLight = program.StartLight;
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Zentadex", false);
             if (form.IsDisposed) return; // after Exit
             host.MoveMouse(); // ends a notification that a failed test left
@@ -44,8 +50,9 @@ namespace Zentadex.Tests
         }
 
         [Fact]
-        public void Job1_StartShowsTheFormAndTheMenuForTheConnectedLight()
+        public void Job1_StartShowsThePresenceTheFormAndTheMenuForTheConnectedLight()
         {
+            Assert.Contains("Light colour=100,0,0 event=Presence name=Busy", startLight);
             Assert.True(host.Ui(() => form.Visible && Host.Field<Button>(form, "btnTest").Visible && Host.Field<Button>(form, "button1").Visible));
             foreach (var item in new[] { "tsmiSound", "tsmiColours", "tsmiNotifications", "tsmiAbout", "tsmiResetLight", "tsmiExit", "tsmiMeeting", "tsmiAlertCallQueue" })
                 Assert.True(host.Shown(item), item);
@@ -109,6 +116,8 @@ namespace Zentadex.Tests
         [Fact]
         public void Job5_CallRingsThenEndsSilentlyAndResyncsAfterSixSeconds()
         {
+            host.Feed("call="); // no call began, so none ends
+            Assert.DoesNotContain("Call Alert", host.LightAfter(800));
             host.Feed("call=1");
             host.Light("Alert colour=0,0,100 sound=5 volume=75 event=Alert name=Call Alert");
             host.Feed("call=0");
@@ -212,8 +221,10 @@ namespace Zentadex.Tests
             Assert.True(host.Checked("tsmiIMOff"));
             Assert.Equal(0, Registry.GetDwordValue("IMAlert", 1));
 
+            int reports = Host.Count("BusyLightChanged: synchronizing Busylight");
             host.Click("tsmiResetLight");
             host.Light("Logout MS Teams", "Light colour=0,200,0 event=Presence name=Available");
+            Host.WaitForLog("BusyLightChanged: synchronizing Busylight", reports); // the new SDK reports the light
 
             host.UiBegin(() => host.Item("tsmiAbout").PerformClick());
             var about = host.Dialog<frmAboutBox>();
@@ -227,23 +238,28 @@ namespace Zentadex.Tests
             host.UiBegin(() => host.Item("tsmiExit").PerformClick());
             host.Light("Logout MS Teams");
             Assert.True(Host.Closed(form));
+            Forget(form);
 
             // passes with IgnoreTeamsConfigIssue, then with the icon info (no IM client made)
             OfficeIMLib.OfficeIMClient.DefaultIMApp = "Cisco Spark";
             Registry.SetDwordValue("IgnoreTeamsConfigIssue", 1);
-            int connects = Host.Count("connected to IM provider");
+            int presences = Host.Count("IMClientClient_OnPresenceChange");
             var second = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
-            Host.WaitForLog("connected to IM provider", connects);
+            Host.WaitForLog("IMClientClient_OnPresenceChange", presences); // connected and subscribed
             host.UiBegin(() => second.Close());
             Host.Closed(second);
+            Forget(second);
 
-            // (no host-state changes from here: the closed programs' forms still listen in this process)
+            // (no host-state changes from here but the icon's, which no stopped client hears)
             Registry.SetDwordValue("IgnoreTeamsConfigIssue", 0);
             Registry.SetDwordValue("UseTeamsIconInfo", 1);
+            host.Feed("teams=away");
             var third = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
             Assert.Null(Host.Field<OfficeIMLib.OfficeIMClient>(third, "IMClientClient"));
+            host.Light("Light colour=98,74,0 event=Presence name=Away");
             host.UiBegin(() => third.Close());
             Host.Closed(third);
+            Forget(third);
 
             // else the settings dialog, and the program closes (last: it ends its program in Load)
             Registry.SetDwordValue("UseTeamsIconInfo", 0);
@@ -253,6 +269,18 @@ namespace Zentadex.Tests
             Assert.Equal("Teams", OfficeIMLib.OfficeIMClient.DefaultIMApp);
             host.Ui(() => dialog.btnOK.PerformClick());
             Assert.True(Host.Closed(fourth));
+        }
+
+        /// <summary>
+        /// What the end of a closed program's process does: its form leaves the clients' static
+        /// events, which would otherwise hand a later program's reports to it in this process.
+        /// </summary>
+        static void Forget(Form closed)
+        {
+            foreach (var field in new[] { typeof(OfficeIMLib.OfficeIMClient), typeof(BusylightSDK.kuandoGUIClient) }.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)))
+                if (field.GetValue(null) is Delegate handlers)
+                    foreach (var handler in handlers.GetInvocationList().Where(h => h.Target == closed))
+                        field.SetValue(null, Delegate.Remove((Delegate)field.GetValue(null), handler));
         }
     }
 }

@@ -10,11 +10,12 @@ using Xunit;
 
 namespace Zentadex.Tests
 {
-    /// <summary>The Webex program as a user starts it: provider registered, German UI.</summary>
+    /// <summary>The Webex program as a user starts it: provider registered, German UI, a hub and Do-Not-Disturb already there.</summary>
     public sealed class WebexProgram : IDisposable
     {
-        public readonly Host Host = new Host("light=1", "availability=3500", "activity=");
+        public readonly Host Host = new Host("light=1", "hub=1", "availability=9500", "activity=");
         public readonly frmBusylightMain Form;
+        public readonly string StartLight;
 
         public WebexProgram()
         {
@@ -23,6 +24,7 @@ namespace Zentadex.Tests
             Registry.SetStringValue("GUILanguage", "de-DE");
             Form = Host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
             Host.WaitForLog("connected to IM provider");
+            StartLight = Host.Light("RegisterDataSource Webex", "name=Do-Not-Disturb") + Host.LightAfter(2500);
         }
 
         public void Dispose() { Host.Dispose(); }
@@ -33,11 +35,13 @@ namespace Zentadex.Tests
     {
         readonly Host host;
         readonly frmBusylightMain form;
+        readonly string startLight;
 
         public WebexTests(WebexProgram program)
         {
             host = program.Host;
             form = program.Form;
+            startLight = program.StartLight;
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Zentadex", false);
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Policies\Zentadex", false);
             if (form.IsDisposed) return; // after Exit
@@ -48,8 +52,11 @@ namespace Zentadex.Tests
         }
 
         [Fact]
-        public void Job1_StartShowsTheMenuForTheConnectedLightAndFollowsDeviceChanges()
+        public void Job1_StartShowsThePresenceAndTheMenuForTheConnectedLightAndFollowsDeviceChanges()
         {
+            // the hub and the presence that are there at the start: registered once, Do-Not-Disturb and nothing else
+            Assert.Equal(2, startLight.Split('\n').Count(l => l.Contains("CreateInitialPriority")));
+            Assert.All(startLight.Split('\n').Where(l => l.Contains("colour")), l => Assert.Contains("Light colour=100,0,0 event=Presence name=Do-Not-Disturb", l));
             Assert.True(host.Shown("tsmiSound") && host.Shown("tsmiColours") && host.Shown("tsmiNotifications") && host.Shown("tsmiAbout") && host.Shown("tsmiExit"));
             Assert.False(host.Shown("tsmiResetLight"));
             Assert.True(host.Checked("tsmiVol075") && host.Checked("tsmiOpenOffice") && host.Checked("tsmiBiCPulse") && host.Checked("tsmiDnDRed"));
@@ -64,12 +71,8 @@ namespace Zentadex.Tests
             Assert.False(host.Shown("tsmiSound") || host.Shown("tsmiColours"));
 
             host.Feed("light=1", "sound=1", "hub=1");
-            string light = host.Light("RegisterDataSource Webex", "name=Available");
-            Assert.Equal(2, light.Split('\n').Count(l => l.Contains("CreateInitialPriority")));
-            Assert.True(host.Shown("tsmiSound"));
-            host.Feed("hub=0");
-            host.Feed("hub=1");
             Assert.DoesNotContain("RegisterDataSource", host.Light("name=Available"));
+            Assert.True(host.Shown("tsmiSound"));
         }
 
         [Fact]

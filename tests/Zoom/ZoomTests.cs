@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -7,16 +8,18 @@ using Xunit;
 
 namespace Zentadex.Tests
 {
-    /// <summary>The Zoom program as a user starts it, with Zoom showing Online.</summary>
+    /// <summary>The Zoom program as a user starts it, with Zoom showing Online and a hub there.</summary>
     public sealed class ZoomProgram : IDisposable
     {
-        public readonly Host Host = new Host("light=1", "zoom=PresenceFor3rd_Online");
+        public readonly Host Host = new Host("light=1", "hub=1", "zoom=PresenceFor3rd_Online");
         public readonly frmBusylightMain Form;
+        public readonly string StartLight;
 
         public ZoomProgram()
         {
             Form = Host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
             Host.WaitForLog("ZoomClient: connected to Zoom.");
+            StartLight = Host.Light("RegisterDataSource MS Teams", "name=Available") + Host.LightAfter(2500);
         }
 
         public void Dispose() { Host.Dispose(); }
@@ -27,11 +30,13 @@ namespace Zentadex.Tests
     {
         readonly Host host;
         readonly frmBusylightMain form;
+        readonly string startLight;
 
         public ZoomTests(ZoomProgram program)
         {
             host = program.Host;
             form = program.Form;
+            startLight = program.StartLight;
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Zentadex", false);
             if (form.IsDisposed) return; // after Exit
             host.Feed("light=1", "sound=1", "kuandobox=0", "zoom=PresenceFor3rd_Offline");
@@ -40,8 +45,9 @@ namespace Zentadex.Tests
         }
 
         [Fact]
-        public void Job1_StartShowsTheMenuAndTheKuandoBoxItems()
+        public void Job1_StartRegistersTheHubOnceAndShowsTheMenuAndTheKuandoBoxItems()
         {
+            Assert.Equal(2, startLight.Split('\n').Count(l => l.Contains("CreateInitialPriority")));
             foreach (var item in new[] { "tsmiSound", "tsmiColours", "tsmiAbout", "tsmiResetLight", "tsmiExit", "tsmiMuteOnAway" })
                 Assert.True(host.Shown(item), item);
             Assert.False(host.Shown("tsmiNotifications") || host.Shown("tsmiProperties") || host.Shown("tsmiFadeoutTime") || host.Shown("tsmiVoiceSensitivity"));
@@ -145,8 +151,10 @@ namespace Zentadex.Tests
             host.Light("Light colour=0,50,0 event=Presence name=Available");
             Assert.True(host.Checked("tsmiBrightnessLow"));
 
+            int reports = Host.Count("BusyLightChanged: synchronizing Busylight");
             host.Click("tsmiResetLight");
             host.Light("Logout MS Teams", "Light colour=0,50,0 event=Presence name=Available");
+            Host.WaitForLog("BusyLightChanged: synchronizing Busylight", reports); // the new SDK reports the light
 
             host.UiBegin(() => host.Item("tsmiAbout").PerformClick());
             var about = host.Dialog<frmAboutBox>();
