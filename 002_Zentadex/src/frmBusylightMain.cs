@@ -963,6 +963,7 @@ namespace Zentadex
         {
             busyLight.Off();
             zc.Terminate();
+            niMain.Dispose(); // Mono's NotifyIcon(components) is not in components, so the designer's Dispose misses it
         }
 
         #region Methods for actions that can be configured

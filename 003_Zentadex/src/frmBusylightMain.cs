@@ -316,6 +316,7 @@ namespace Zentadex
                 frmTeamsSettings frmSettings = new frmTeamsSettings();
                 frmSettings.ShowDialog();
                 Close();
+                return; // the form is disposed now
             }
             else
             {
@@ -681,6 +682,7 @@ namespace Zentadex
                 IMClientClient.Stop();
             }
             guiClient.Stop();
+            niMain.Dispose(); // Mono's NotifyIcon(components) is not in components, so the designer's Dispose misses it
         }
 
         private void tsmiExit_Click(object sender, EventArgs e)

@@ -38,6 +38,9 @@ namespace Zentadex.Tests
         readonly Dictionary<string, string> state = new Dictionary<string, string>();
         Control ui;
         int mark;
+        Thread main;
+        Exception failure;
+        bool trayIconDisposed;
 
         public Host(params string[] initial)
         {
@@ -56,16 +59,20 @@ namespace Zentadex.Tests
             int reports = Count("BusyLightChanged: synchronizing Busylight");
             // Mono binds its Windows Forms synchronization context (posted work) to the first UI
             // thread, so only the first start of a test run may rely on it; later starts do not.
-            var thread = new Thread(() =>
+            failure = null;
+            var thread = main = new Thread(() =>
             {
+                Application.ThreadException += (sender, e) => failure = e.Exception; // what would end or stop the program's own process
                 try { program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { args }); }
-                catch (Exception e) { Console.Error.WriteLine("program ended with " + e); }
+                catch (Exception e) { failure = e; Console.Error.WriteLine("program ended with " + e); }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             T form = Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => !before.Contains(f) && f.IsHandleCreated), typeof(T).Name);
             ui = form;
+            trayIconDisposed = false;
+            Field<NotifyIcon>(form, "niMain").Disposed += (sender, e) => trayIconDisposed = true;
             WaitForLog("BusyLightChanged: synchronizing Busylight", reports); // the light's SDK reports the connected light a second after it starts
             return form;
         }
@@ -138,6 +145,17 @@ namespace Zentadex.Tests
         {
             for (int i = 0; i < 100 && !form.IsDisposed; i++) Thread.Sleep(50);
             return form.IsDisposed;
+        }
+
+        /// <summary>
+        /// Waits until the last started program's Main has returned, as its process ends: with no
+        /// exception, and with its tray icon disposed (one left to Mono's finalizer throws at exit).
+        /// </summary>
+        public void Ended()
+        {
+            Xunit.Assert.True(main.Join(10000), "the program did not end");
+            Xunit.Assert.Null(failure);
+            Xunit.Assert.True(trayIconDisposed, "the tray icon was left to the finalizer");
         }
 
         /// <summary>A designer field of a form (menu items are private to the form).</summary>

@@ -237,7 +237,7 @@ namespace Zentadex.Tests
         {
             host.UiBegin(() => host.Item("tsmiExit").PerformClick());
             host.Light("Logout MS Teams");
-            Assert.True(Host.Closed(form));
+            host.Ended();
             Forget(form);
 
             // passes with IgnoreTeamsConfigIssue, then with the icon info (no IM client made)
@@ -261,14 +261,13 @@ namespace Zentadex.Tests
             Host.Closed(third);
             Forget(third);
 
-            // else the settings dialog, and the program closes (last: it ends its program in Load)
+            // else the settings dialog, and the program closes, also when shown (last: it ends its program in Load)
             Registry.SetDwordValue("UseTeamsIconInfo", 0);
-            var fourth = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
+            host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly, "/visible");
             var dialog = host.Dialog<frmWebexConfig>();
-            host.Ui(() => dialog.btnOK.PerformClick());
-            Assert.Equal("Teams", OfficeIMLib.OfficeIMClient.DefaultIMApp);
-            host.Ui(() => dialog.btnOK.PerformClick());
-            Assert.True(Host.Closed(fourth));
+            host.Ui(() => dialog.btnCancel.PerformClick());
+            host.Ended();
+            Assert.Equal("Cisco Spark", OfficeIMLib.OfficeIMClient.DefaultIMApp);
         }
 
         /// <summary>

@@ -249,14 +249,16 @@ namespace Zentadex.Tests
         [Fact]
         public void Job8_AboutShowsTheConnectedDevicesInTheChosenLanguageThenExitEnds()
         {
-            host.UiBegin(() => host.Item("tsmiAbout").PerformClick());
+            var aboutEnded = new ManualResetEventSlim();
+            host.UiBegin(() => { host.Item("tsmiAbout").PerformClick(); aboutEnded.Set(); });
             var about = host.Dialog<frmAboutBox>();
             Assert.Contains("Angeschlossene Geräte:\r\nBusylight", host.Ui(() => about.lblInfo.Text));
             host.Ui(() => about.Close());
+            Assert.True(aboutEnded.Wait(5000)); // Exit while the dialog's own message loop still runs would end that loop, not the program's
 
             host.UiBegin(() => host.Item("tsmiExit").PerformClick());
             host.Light("Logout Webex");
-            Assert.True(Host.Closed(form));
+            host.Ended();
         }
 
         /// <summary>Last, as it ends its program in Load: a start without "Cisco Spark" as default IM app.</summary>
@@ -266,7 +268,7 @@ namespace Zentadex.Tests
             OfficeIMLib.OfficeIMClient.DefaultIMApp = "Teams";
             Registry.SetStringValue("GUILanguage", "no-such-culture");
             int languageErrors = Host.Count("Exception on setting UI Language");
-            var first = host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
+            host.Start<frmBusylightMain>(typeof(frmBusylightMain).Assembly);
             var dialog = host.Dialog<frmWebexConfig>();
             Host.WaitForLog("Exception on setting UI Language", languageErrors);
             host.Ui(() => dialog.btnOK.PerformClick());
@@ -275,7 +277,7 @@ namespace Zentadex.Tests
             Assert.Equal(System.Globalization.CultureInfo.CurrentUICulture.Name, host.Ui(() => Thread.CurrentThread.CurrentUICulture.Name));
             Assert.Contains(LocalizationUtil.GetLocString(LocalizationUtil.LocString.PleaseRestartIMClient), host.Ui(() => dialog.lblMessage.Text));
             host.Ui(() => dialog.btnOK.PerformClick());
-            Assert.True(Host.Closed(first));
+            host.Ended();
         }
 
         [Fact]

@@ -169,7 +169,7 @@ namespace Zentadex.Tests
             host.UiBegin(() => host.Item("tsmiExit").PerformClick());
             host.Light("light: Off");
             Host.WaitForLog("ZoomClient: terminated.", terminated);
-            Assert.True(Host.Closed(form));
+            host.Ended();
         }
     }
 }

@@ -453,6 +453,7 @@ namespace Zentadex
             busyLight.Logout();
             this.BeginInvoke(new Action(() => IMClientClient.Stop()));
             this.guiClient.Stop();
+            niMain.Dispose(); // Mono's NotifyIcon(components) is not in components, so the designer's Dispose misses it
         }
         private void tsmiExit_Click(object sender, EventArgs e)
         {
