@@ -60,15 +60,15 @@ namespace Zentadex.Tests
             // Mono binds its Windows Forms synchronization context (posted work) to the first UI
             // thread, so only the first start of a test run may rely on it; later starts do not.
             failure = null;
-            var thread = main = new Thread(() =>
+            main = new Thread(() =>
             {
                 Application.ThreadException += (sender, e) => failure = e.Exception; // what would end or stop the program's own process
                 try { program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { args }); }
                 catch (Exception e) { failure = e; Console.Error.WriteLine("program ended with " + e); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
+            main.SetApartmentState(ApartmentState.STA);
+            main.IsBackground = true;
+            main.Start();
             T form = Wait(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => !before.Contains(f) && f.IsHandleCreated), typeof(T).Name);
             ui = form;
             trayIconDisposed = false;
