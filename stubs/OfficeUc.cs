@@ -1,7 +1,8 @@
 // Stand-in for the Office UC interop (namespace Microsoft.Office.Uc) and for the meeting client
 // acting as the Office IM provider: only the members OfficeIMLib calls. The provider's own contact
-// takes its availability (a number) and activity (text) from the host-state file; a subscription
-// delivers them once, then each change of either raises OnContactInformationChanged. RegisterIMProvider (below) registers it on this machine.
+// takes its availability (a number) and activity (text) from the host-state file, and has no custom
+// activity set; a subscription delivers them once, then each change of either raises
+// OnContactInformationChanged. RegisterIMProvider (below) registers it on this machine.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -63,6 +64,7 @@ namespace Microsoft.Office.Uc
             {
                 if (type == ContactInformationType.ucPresenceAvailability) result[type] = HostState.GetInt("availability", 0);
                 else if (type == ContactInformationType.ucPresenceActivityId) result[type] = HostState.Get("activity", "");
+                else if (type == ContactInformationType.ucPresenceCustomActivity) result[type] = null; // the user has set no custom activity
             }
             return result;
         }

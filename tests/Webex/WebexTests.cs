@@ -286,6 +286,16 @@ namespace Zentadex.Tests
             Assert.Equal("Tilsluttede enheder:", LocalizationUtil.GetLocString(LocalizationUtil.LocString.ConnectedDevices, "dk"));
             Assert.Equal("Angeschlossene Geräte:", LocalizationUtil.GetLocString(LocalizationUtil.LocString.ConnectedDevices, "de"));
             Assert.Equal("Connected devices:", LocalizationUtil.GetLocString(LocalizationUtil.LocString.ConnectedDevices, "DE"));
+            Assert.Equal("příchozí", LocalizationUtil.GetLocString(LocalizationUtil.LocString.incoming, "cs"));
+            Assert.Equal("prichádzajúce", LocalizationUtil.GetLocString(LocalizationUtil.LocString.incoming, "sk"));
+
+            // the program's own lookup goes by its UI culture
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("da-DK");
+            Assert.Equal("Tilsluttede enheder:", LocalizationUtil.GetLocString(LocalizationUtil.LocString.ConnectedDevices));
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
+            Assert.Equal("同时拨打", LocalizationUtil.GetLocString(LocalizationUtil.LocString.SimRing));
+            Thread.CurrentThread.CurrentUICulture = culture;
         }
     }
 }

@@ -114,12 +114,13 @@ namespace OfficeIMLib
         }
 
         /// <summary>
-        /// The first tick comes 5 s after start, then every 10 s. Calling this twice creates a
-        /// second timer and leaves the first one running.
+        /// The first tick comes 5 s after start, then every 10 s. Calling this again replaces the
+        /// timer.
         /// </summary>
         public void StartWatchdog()
         {
             // Set up timer
+            timerWatchdog?.Dispose();
             timerWatchdog = new System.Threading.Timer(new TimerCallback(WatchDog_Tick), null, 5000, 10000);
         }
 
@@ -189,7 +190,7 @@ namespace OfficeIMLib
                     // The 64-bit view is opened so that the native key and the Wow6432Node key
                     // below are reached at their literal paths, whatever the bitness of the
                     // process.
-                    RegistryKey localmachine32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
+                    using RegistryKey localmachine32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
                     // now find the GUID. Native first, then older stuff
                     Object myguidtmp = null;
                     // Lookup order: native, 32-bit redirected, then the same two under the
@@ -199,6 +200,7 @@ namespace OfficeIMLib
                     {
                         myguidtmp = regkey.GetValue("GUID");
                         Zentadex.Logger.WriteLine(@"CheckIMProvider: GUID from HKLM:SOFTWARE\IM Providers\" + SelectedIM + @" is set to " + (string)myguidtmp);
+                        regkey.Dispose();
                     }
                     if (myguidtmp == null)
                     {
@@ -207,6 +209,7 @@ namespace OfficeIMLib
                         {
                             myguidtmp = regkey.GetValue("GUID");
                             Zentadex.Logger.WriteLine(@"CheckIMProvider: GUID from HKLM:SOFTWARE\Wow6432Node\IM Providers\" + SelectedIM + @" is set to " + (string)myguidtmp);
+                            regkey.Dispose();
                         }
                     }
                     if (myguidtmp == null)
@@ -217,6 +220,7 @@ namespace OfficeIMLib
                         {
                             myguidtmp = regkey.GetValue("GUID");
                             Zentadex.Logger.WriteLine(@"CheckIMProvider: GUID from HKLM:SOFTWARE\Microsoft\Office\ClickToRun\REGISTRY\MACHINE\Software\IM Providers\" + SelectedIM + @" is set to " + (string)myguidtmp);
+                            regkey.Dispose();
                         }
                     }
                     if (myguidtmp == null)
@@ -227,6 +231,7 @@ namespace OfficeIMLib
                         {
                             myguidtmp = regkey.GetValue("GUID");
                             Zentadex.Logger.WriteLine(@"CheckIMProvider: GUID from HKLM:SOFTWARE\Microsoft\Office\ClickToRun\REGISTRY\MACHINE\Software\Wow6432Node\IM Providers\" + SelectedIM + @" is set to " + (string)myguidtmp);
+                            regkey.Dispose();
                         }
                     }
 
@@ -289,8 +294,11 @@ namespace OfficeIMLib
                 // expose IUCOfficeIntegration.
                 if (Marshal.QueryInterface(comInterface, ref IUCOfficeIntegrationGUID, out officeIntegrationComponent) != 0)
                 {
+                    Marshal.Release(comInterface);
                     throw new Exception("Busylight: IM Provider doesn't support the IUCOfficeIntegration COM interface", null);
                 }
+                Marshal.Release(officeIntegrationComponent);
+                Marshal.Release(comInterface);
                 // check both app versions
                 if (IMClient.GetAuthenticationInfo("15.0.0.0") != "<authenticationinfo>")
                 {
@@ -334,7 +342,7 @@ namespace OfficeIMLib
                     // Helpful for debugging
                     object value = contactInformationDictionary[info];
                     // The substitute is for logging only; the switch below reads the dictionary
-                    // again, not this value.
+                    // again, not this value, so a null entry stays null there.
                     if (value == null) value = "null";
                     Zentadex.Logger.WriteLine("ContactInformation " + info.ToString() + ": [" + value.ToString() + "]");
 
@@ -350,9 +358,9 @@ namespace OfficeIMLib
                             break;
                         case ContactInformationType.ucPresenceCustomActivity:
                             {
-                                // The custom activity arrives as an object array; its first
-                                // element is read but not returned.
-                                object custom = ((object[])value)[0];
+                                // The custom activity arrives as an object array, or null when none
+                                // is set; its first element is read but not returned.
+                                object custom = ((object[])contactInformationDictionary[info])?[0];
                             }
                             break;
                         default:

@@ -20,7 +20,7 @@ namespace Zentadex
             eventnames = new Dictionary<string, BusylightEventType> {
                 { "Presence", new BusylightEventType
                     {
-                        IsAlertPriority = true,
+                        IsAlertPriority = false,
                         EventNames = new List<string> {
                             "Available",
                             "On-The-Phone",
@@ -78,7 +78,8 @@ namespace Zentadex
         private BusylightHubPriorityParameter priority_WebexAlert = new BusylightHubPriorityParameter { enabled = true, IsAlertPriority = true, sender = "Webex", eventtype = "Alert", eventnames = new List<string>() };
         /// <summary>
         /// Makes the hub registration in Busylight_OnHubModeChanged happen only on the first
-        /// connected notification. Later hub changes only wait and re-raise the change event.
+        /// connected notification of each SDK object. Later hub changes only wait and re-raise the
+        /// change event.
         /// </summary>
         private bool firsthubchangedcall = true;
 
@@ -101,6 +102,7 @@ namespace Zentadex
             // and volume defaults read its connection state, so they must run after this line and
             // before anything reads defaultvalues.
             busylight = new KuandoSDK(mydatasourcename);
+            firsthubchangedcall = true;
             busylight.OnBusylightChanged += new BusylightChangedDelegate(Busylight_OnBusylightChanged);
             busylight.OnHubModeChanged += new BusylightChangedDelegate(Busylight_OnHubModeChanged);
             // Order matters: SetBrightness creates defaultvalues, and SetDefaultVolume writes into
@@ -166,8 +168,7 @@ namespace Zentadex
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step6: " + Registry.GetDwordValue("BusyInCallSequence", "Step6", defaultvalues.default_busyincall_step6));
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step7: " + Registry.GetDwordValue("BusyInCallSequence", "Step7", defaultvalues.default_busyincall_step7));
             Logger.WriteLine(" DefaultValue for volume: " + Registry.GetDwordValue("Volume", defaultvalues.default_volume));
-            // The fallback sound clip is 5 here and in Ringing and DisplayPresence, but 1 in
-            // SetSoundCheck.
+            // The fallback sound clip is 5 here and in Ringing, DisplayPresence and SetSoundCheck.
             Logger.WriteLine(" DefaultValue for soundClip: " + Registry.GetDwordValue("SoundClip", (int)(5)));
             Logger.WriteLine(" DefaultValue for IMAlert: " + Registry.GetDwordValue("IMAlert", (int)(1)));
             Logger.WriteLine(" DefaultValue for IMAlertWithSound: " + Registry.GetDwordValue("IMAlertWithSound", (int)(1)));
@@ -439,8 +440,8 @@ namespace Zentadex
                         BusylightVolume busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", defaultvalues.default_volume);
                         BusylightSoundClip busylightSoundClip = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", (int)5);
                         // The registry value is multiplied by 8 before being passed as the alert
-                        // length. For example, 5 gives 40. The result is cast to byte, so registry
-                        // values above 31 wrap; for example, 32 * 8 = 256 becomes 0.
+                        // length. For example, 5 gives 40. The byte it is passed as holds at most
+                        // 255, so registry values above 31 give that longest length.
                         int i = Registry.GetDwordValue("MaxRingingAlertLength", (int)0) * 8;
                         // A length of 0 means no limit is configured, so the unbounded Alert is
                         // used.
@@ -450,7 +451,7 @@ namespace Zentadex
                         }
                         else
                         {
-                            busylight.Alert2(busylightColor, busylightSoundClip, busylightVolume, (byte)i, "Call Alert");
+                            busylight.Alert2(busylightColor, busylightSoundClip, busylightVolume, (byte)System.Math.Min(i, 255), "Call Alert");
                         }
                     }
                 }
@@ -699,7 +700,7 @@ namespace Zentadex
         internal void SetSoundCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetSoundCheck called");
-            int i = Registry.GetDwordValue("SoundClip", (int)1);
+            int i = Registry.GetDwordValue("SoundClip", (int)5);
             BusylightSoundClip busylightSoundClip = (BusylightSoundClip)i;
             if (playSound)
             {
@@ -725,9 +726,9 @@ namespace Zentadex
                 BusylightVolume busylightVolume = (BusylightVolume)0;
                 if (newIMAlertWithSound)
                 {
-                    // The general Volume setting is read here, with the IM default used only as
-                    // its fallback. IMVolume itself is not used by this method.
-                    busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", default_IM_volume);
+                    // IMVolume is read when it exists, as in NewIM; else the general Volume setting,
+                    // with the IM default used only as its fallback.
+                    busylightVolume = (BusylightVolume)Registry.GetDwordValue(Registry.ValueExists("IMVolume") ? "IMVolume" : "Volume", default_IM_volume);
                 }
                 busylight.Jingle(busylightColor, BusylightJingleClip.MessageReceived, busylightVolume);
             }
@@ -738,9 +739,9 @@ namespace Zentadex
         }
 
         /// <summary>
-        /// Sets the state first, but then calls the presence methods. For Ringing and
-        /// BusyInCallSequence this makes their already-in-state guard skip all output, so those two
-        /// states are not redrawn.
+        /// Sets the state first, but then calls the presence methods. Ringing and
+        /// BusyInCallSequence skip all output when already in their state, so it is cleared before
+        /// those two are redrawn.
         /// </summary>
         private void DisplayPresence(PresenceState? presence)
         {
@@ -764,6 +765,7 @@ namespace Zentadex
                         busylight.Light(BusylightColor.Red);
                         break;
                     case PresenceState.Ringing:
+                        ResetInternalPresence();
                         Ringing();
                         break;
                     case PresenceState.Unknown:
@@ -773,13 +775,15 @@ namespace Zentadex
                         doNotDisturb();
                         break;
                     case PresenceState.BusyInCallSequence:
+                        ResetInternalPresence();
                         BusyInCallSequence();
                         break;
                     case PresenceState.Away:
                         Away();
                         break;
-                    // Meeting has no case and falls through to this log line without changing the
-                    // light.
+                    case PresenceState.Meeting:
+                        Meeting();
+                        break;
                     default:
                         Logger.WriteLine("DisplayPresence: presence " + presence.ToString() + " ignored.");
                         break;
@@ -814,9 +818,7 @@ namespace Zentadex
                         BusylightVolume busylightVolume = (BusylightVolume)0;
                         if (pickupalertwithsound)
                         {
-                            // A fallback of 75 is hard-coded here instead of the device-dependent
-                            // default volume.
-                            busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", (int)75);
+                            busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", defaultvalues.default_volume);
                         }
                         busylight.Jingle(busylightColor, BusylightJingleClip.MessagePickup, busylightVolume);
                     }
@@ -833,8 +835,7 @@ namespace Zentadex
         }
 
         /// <summary>
-        /// These event names ("Free", "Busy", "Away") are not among the presence names registered
-        /// in bls_webex.
+        /// Of these event names, "Busy" is not among the presence names registered in bls_webex.
         /// </summary>
         internal void Color(PresenceColor color)
         {
@@ -842,7 +843,7 @@ namespace Zentadex
             switch (color)
             {
                 case PresenceColor.Green:
-                    busylight.Light(BusylightColor.Green, "Free");
+                    busylight.Light(BusylightColor.Green, "Available");
                     break;
                 case PresenceColor.Yellow:
                     busylight.Light(BusylightColor.Yellow, "Away");

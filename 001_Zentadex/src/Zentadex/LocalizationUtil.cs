@@ -96,6 +96,7 @@ namespace Zentadex {
         case "de":
             retval = German[stringToGet];
             break;
+        case "da":
         case "dk":
             retval = Dk[stringToGet];
             break;
@@ -117,6 +118,7 @@ namespace Zentadex {
          case "sk":
             retval = Slovak[stringToGet];
             break;
+         case "zh":
          case "zh-hans":
             retval = Chinese[stringToGet];
             break;
@@ -255,8 +257,8 @@ namespace Zentadex {
 	{ LocString.FCFound,	"Busylight aplikace je spuštěna již. Busylight bude nyní ukončena." },
 	{ LocString.Busylight_Found,	"A Busylight software is started already. There can be only one Busylight run at the time. Busylight will be terminated now." },
 	{ LocString.CallerHistory,	"Historie volajícího na {0}" },
-	{ LocString.incoming,	"odchozí" },
-	{ LocString.outgoing,	"příchozí" },
+	{ LocString.incoming,	"příchozí" },
+	{ LocString.outgoing,	"odchozí" },
 	{ LocString.ConfigurationError,	"Chyba konfigurace" },
 	{ LocString.DuplicateHotkey,	"Klávesová zkratka definice je duplicitní." },
 	{ LocString.DuplicateEntry,	"Duplicitní konfigurace." },
@@ -299,8 +301,8 @@ namespace Zentadex {
 	{ LocString.ErrorDuplicateStart,	"Busylight er allerede begyndt." },
 	{ LocString.ErrorUCOfficeIntegration,	"COM interface problem with Microsoft UCOfficeIntegration. Please repair your Microsoft Office or Lync installation with a repair installation and try again." },
 	{ LocString.CallerHistory,	"Kalderen historie for {0}" },
-	{ LocString.incoming,	"udgående" },
-	{ LocString.outgoing,	"indgående" },
+	{ LocString.incoming,	"indgående" },
+	{ LocString.outgoing,	"udgående" },
 	{ LocString.ConfigurationError,	"Konfigurationsfejl" },
 	{ LocString.DuplicateHotkey,	"Genvejstast definition er identiske." },
 	{ LocString.DuplicateEntry,	"Dublerede konfiguration." },
@@ -558,8 +560,8 @@ namespace Zentadex {
 	{ LocString.ErrorDuplicateStart,	"Busylight je už spustená." },
 	{ LocString.ErrorUCOfficeIntegration,	"COM interface problem with Microsoft UCOfficeIntegration. Please repair your Microsoft Office or Lync installation with a repair installation and try again." },
 	{ LocString.CallerHistory,	"História volajúceho na {0}" },
-	{ LocString.incoming,	"odchádzajúce" },
-	{ LocString.outgoing,	"prichádzajúce" },
+	{ LocString.incoming,	"prichádzajúce" },
+	{ LocString.outgoing,	"odchádzajúce" },
 	{ LocString.ConfigurationError,	"Chyba konfigurácie" },
 	{ LocString.DuplicateHotkey,	"Hotkey definícia je duplicitné." },
 	{ LocString.DuplicateEntry,	"Duplicitné konfigurácie." },

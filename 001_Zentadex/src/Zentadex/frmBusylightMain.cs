@@ -38,6 +38,8 @@ namespace Zentadex
                     // notification off in the registry.
                     if (Registry.GetDwordValue("DisableMouseHook", 0) == 0)
                     {
+                        // Removed first, so a flag set again before the mouse moves keeps one handler.
+                        HookManager.MouseMove -= new MouseEventHandler(HookManager_MouseMove);
                         HookManager.MouseMove += new MouseEventHandler(HookManager_MouseMove);
                         // If the hook cannot be registered, notification is turned off, so the
                         // menu reflects that no mouse move will ever clear the signal.
@@ -228,9 +230,10 @@ namespace Zentadex
                     // colour while the machine sleeps.
                     this.busyLight.Off();
                     //Restart Application
-                    var res = this.BeginInvoke(new Action(() => IMClientClient.Stop()));
-                    // This waits up to 20 s for the queued Stop(). The result goes only to debug
-                    // output, and the restart below goes ahead either way.
+                    IAsyncResult res = System.Threading.Tasks.Task.Run(() => IMClientClient.Stop());
+                    // This waits up to 20 s for Stop() on a pool thread, as this UI thread cannot run
+                    // it while waiting. The result goes only to debug output, and the restart below
+                    // goes ahead either way.
                     if (res.AsyncWaitHandle.WaitOne(20000, true))
                     { Debug.WriteLine("Stop() was finished."); }
                     else
@@ -405,7 +408,7 @@ namespace Zentadex
             {
                 // see if we should also signal the event back from this method
 
-                bool MissedCallTimerRunning = (Registry.GetDwordValue("IMAlert", 1) == 1);
+                bool MissedCallTimerRunning = (Registry.GetDwordValue("IMAlert", 1) == 1) && (Registry.GetDwordValue("MissedCallNotification", 1) == 1);
                 if (MissedCallTimerRunning)
                 {
                     Logger.WriteLine("Busylight_IM called, MissedCallNotification enabled.");
