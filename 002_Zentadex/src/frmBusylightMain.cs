@@ -781,6 +781,11 @@ namespace Zentadex
         /// </summary>
         private System.Threading.Timer ringingTimer = null;
         /// <summary>
+        /// Held while a presence report is handled, as reports come from the client and from the
+        /// ringing timer's thread.
+        /// </summary>
+        private readonly object presenceLock = new object();
+        /// <summary>
         /// Windows Forms timer, so Tick runs on the UI thread. The designer sets it to fire every
         /// 5000 ms, starting when the form is created.
         /// </summary>
@@ -799,42 +804,49 @@ namespace Zentadex
         /// </summary>
         private void Zc_OnPresenceReceived(PresenceFor3rd obj)
         {
-            // Ringing is stopped only on the change out of IncomingCall. A repeated IncomingCall
-            // or any other unchanged state leaves the device's ringing untouched.
-            if (oldpresence == PresenceFor3rd.PresenceFor3rd_IncomingCall && obj != PresenceFor3rd.PresenceFor3rd_IncomingCall)
+            lock (presenceLock)
             {
-                busyLight.StopRinging();
+                // Ringing is stopped only on the change out of IncomingCall. A repeated IncomingCall
+                // or any other unchanged state leaves the device's ringing untouched.
+                if (oldpresence == PresenceFor3rd.PresenceFor3rd_IncomingCall && obj != PresenceFor3rd.PresenceFor3rd_IncomingCall)
+                {
+                    busyLight.StopRinging();
+                }
+                switch (obj)
+                {
+                    case PresenceFor3rd.PresenceFor3rd_Online:
+                        busyLight.Free();
+                        break;
+                    case PresenceFor3rd.PresenceFor3rd_Away:
+                        busyLight.Away();
+                        break;
+                    case PresenceFor3rd.PresenceFor3rd_IncomingCall:
+                        busyLight.Ringing();
+                        break;
+                    case PresenceFor3rd.PresenceFor3rd_DND:
+                        busyLight.doNotDisturb();
+                        break;
+                    case PresenceFor3rd.PresenceFor3rd_InMeeting:
+                        busyLight.In_A_Meeting();
+                        break;
+                    case PresenceFor3rd.PresenceFor3rd_Offline:
+                        busyLight.Off();
+                        break;
+                    case PresenceFor3rd.PresenceFor3rd_Unknown:
+                        busyLight.Off();
+                        break;
+                }
+                // Handling the ringing limit feature: armed when the ringing starts, so a repeated
+                // IncomingCall keeps the pre-ring presence to restore.
+                if(obj == PresenceFor3rd.PresenceFor3rd_IncomingCall)
+                {
+                    if (oldpresence != PresenceFor3rd.PresenceFor3rd_IncomingCall)
+                        LimitRinging(oldpresence);
+                }
+                else
+                    StopRingingTimer();
+                oldpresence = obj;
             }
-            switch (obj)
-            {
-                case PresenceFor3rd.PresenceFor3rd_Online:
-                    busyLight.Free();
-                    break;
-                case PresenceFor3rd.PresenceFor3rd_Away:
-                    busyLight.Away();
-                    break;
-                case PresenceFor3rd.PresenceFor3rd_IncomingCall:
-                    busyLight.Ringing();
-                    break;
-                case PresenceFor3rd.PresenceFor3rd_DND:
-                    busyLight.doNotDisturb();
-                    break;
-                case PresenceFor3rd.PresenceFor3rd_InMeeting:
-                    busyLight.In_A_Meeting();
-                    break;
-                case PresenceFor3rd.PresenceFor3rd_Offline:
-                    busyLight.Off();
-                    break;
-                case PresenceFor3rd.PresenceFor3rd_Unknown:
-                    busyLight.Off();
-                    break;
-            }
-            // Handling the ringing limit feature
-            if(obj == PresenceFor3rd.PresenceFor3rd_IncomingCall)
-                LimitRinging(oldpresence);
-            else
-                StopRingingTimer();
-            oldpresence = obj;
         }
 
         /// <summary>

@@ -99,6 +99,18 @@ namespace Zentadex.Tests
             Thread.Sleep(1000);
             Assert.DoesNotContain("Call Alert", host.Light());
             host.Light("EndEvent event=Alert name=Call Alert", "Light colour=98,74,0 event=Presence name=Away");
+
+            // Zoom reporting the call again keeps the limit from the first report, which the meeting then ends
+            Registry.SetDwordValue("ringingtimeout", 4);
+            host.Feed("zoom=PresenceFor3rd_Away");
+            host.Light("name=Away");
+            host.Feed("zoom=PresenceFor3rd_IncomingCall");
+            host.Light("name=Call Alert");
+            host.Feed("sound=0"); // a device change asks Zoom again
+            host.Light("name=Call Alert");
+            host.Feed("zoom=PresenceFor3rd_InMeeting");
+            host.Light("name=In-A-Meeting");
+            Assert.DoesNotContain("name=Away", host.LightAfter(4500));
         }
 
         [Fact]
