@@ -28,7 +28,7 @@ namespace Zentadex
             eventnames = new System.Collections.Generic.Dictionary<string, BusylightEventType>
             { { "Presence",
                 new BusylightEventType{
-                    IsAlertPriority= true,
+                    IsAlertPriority= false,
                     EventNames = new System.Collections.Generic.List<string>
                     { "Available", "Busy", "On-The-Phone", "Away", "Do-Not-Disturb", "In-A-Meeting" }
                 }
@@ -80,7 +80,8 @@ namespace Zentadex
 
         /// <summary>
         /// This flag ensures the data source and the priorities are registered only once per
-        /// object, even when the hub mode changes repeatedly. A ResetDevice does not clear it.
+        /// SDK object, even when the hub mode changes repeatedly. ResetDevice sets it again for
+        /// its new SDK object.
         /// </summary>
         bool firsthubchangedcall = true;
 
@@ -116,6 +117,7 @@ namespace Zentadex
             // when the cached state already matches.
             _actualPresence = null;
             busylight = new KuandoSDK(mydatasourcename);
+            firsthubchangedcall = true;
             // The handlers are attached to each new KuandoSDK instance, so hub and device changes
             // keep reaching BusyLightChanged after a reset.
             busylight.OnBusylightChanged += Busylight_OnBusylightChanged;
@@ -437,12 +439,12 @@ namespace Zentadex
                     else
                     { 
                         BusylightVolume busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
-                        // The sound clip defaults to 5 here, while SetSoundCheck defaults to 1
-                        // when SoundClip is missing.
+                        // The sound clip defaults to 5 here, as in SetSoundCheck, when SoundClip
+                        // is missing.
                         BusylightSoundClip busylightSoundClip = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", 5);
-                        // The registry value is multiplied by 8 and later cast to byte. For
-                        // example, 10 gives 80. Any value of 32 or more wraps, so 32 gives 256,
-                        // which becomes 0. A value of 0 selects the plain Alert without a length.
+                        // The registry value is multiplied by 8 and passed as a byte. For example,
+                        // 10 gives 80. Any value of 32 or more gives the longest length, 255. A
+                        // value of 0 selects the plain Alert without a length.
                         int durationmn = Registry.GetDwordValue("MaxRingingAlertLength", 0) * 8;
                         if (durationmn == 0)
                         {
@@ -450,7 +452,7 @@ namespace Zentadex
                         }
                         else
                         {
-                            busylight.Alert2(busylightColor, busylightSoundClip, busylightVolume, (byte)durationmn, "Call Alert");
+                            busylight.Alert2(busylightColor, busylightSoundClip, busylightVolume, (byte)Math.Min(durationmn, 255), "Call Alert");
                         }
                     }
                 }
@@ -777,8 +779,8 @@ namespace Zentadex
         internal void SetSoundCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetSoundCheck called");
-            // The clip defaults to 1 here, but to 5 in Ringing and DisplayPresence.
-            int soundClip = Registry.GetDwordValue("SoundClip", 1);
+            // The clip defaults to 5, as in Ringing and DisplayPresence.
+            int soundClip = Registry.GetDwordValue("SoundClip", 5);
             BusylightSoundClip busylightSoundClip;
             busylightSoundClip = (BusylightSoundClip)soundClip;
             if (playSound)
@@ -808,9 +810,9 @@ namespace Zentadex
                 BusylightVolume busylightVolume = (BusylightVolume)0;
                 if (IM_sound) // playing sound if activated
                 {
-                    // The test reads the general Volume setting, falling back to default_IM_volume
-                    // (100). It does not read IMVolume as NewIM does.
-                    busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", this.default_IM_volume);
+                    // The test reads IMVolume when it exists, as NewIM does, else the general Volume
+                    // setting, falling back to default_IM_volume (100).
+                    busylightVolume = (BusylightVolume)Registry.GetDwordValue(Registry.ValueExists("IMVolume") ? "IMVolume" : "Volume", this.default_IM_volume);
                 }
 
                 busylight.Jingle(busylightColor, BusylightJingleClip.Chime3, busylightVolume);
@@ -829,7 +831,8 @@ namespace Zentadex
         {
             Logger.WriteLine("Busylight.DisplayPresence called");
             // The cached state is set to the requested presence before the dispatch. Each target
-            // method then sets it again itself.
+            // method then sets it again itself; Ringing and BusyInCallSequence skip their work when
+            // it already matches, so for them it is cleared first.
             this._actualPresence = presence;
             // A null presence, meaning nothing has been shown yet, turns the light off.
             if (presence != null)
@@ -852,6 +855,7 @@ namespace Zentadex
                         busylight.Light(BusylightColor.Red);
                         break;
                     case PresenceState.Ringing:
+                        ResetInternalPresence();
                         Ringing();
                         break;
                     case PresenceState.Unknown:
@@ -861,6 +865,7 @@ namespace Zentadex
                         doNotDisturb();
                         break;
                     case PresenceState.BusyInCallSequence:
+                        ResetInternalPresence();
                         BusyInCallSequence();
                         break;
                     case PresenceState.Meeting:
@@ -903,9 +908,7 @@ namespace Zentadex
                         BusylightVolume busylightVolume = (BusylightVolume)0;
                         if (pickup_sound) // playing sound if activated
                         {
-                            // When Volume is missing, the fallback here is a fixed 75, not the
-                            // device-dependent default_volume.
-                            busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", 75);
+                            busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
                         }
 
                         busylight.Jingle(busylightColor, BusylightJingleClip.Pickup, busylightVolume);
@@ -928,10 +931,9 @@ namespace Zentadex
             switch (color)
             {
                 case PresenceColor.Green:
-                    // These fixed colours use event names "Free" and "Away", which are not in the
-                    // presence list of bls_msteams ("Available" and "Away" are). Only "Away" and
-                    // "Busy" match registered names.
-                    busylight.Light(BusylightColor.Green, "Free");
+                    // These fixed colours use event names that are in the presence list of
+                    // bls_msteams.
+                    busylight.Light(BusylightColor.Green, "Available");
                     break;
                 case PresenceColor.Yellow:
                     busylight.Light(BusylightColor.Yellow, "Away");
@@ -1045,9 +1047,11 @@ namespace Zentadex
                     busylight.PulseEventType = "Presence";
                     break;
                 case "colorwithflash":
-                    // The flash colour is always blue here, not the MissedCallAlert colour. The
-                    // display runs under ColorWithFlashEventType, which is "Presence".
+                    // The flash colour is always blue here, not the MissedCallAlert colour. Like
+                    // the light and pulse, it runs under the "Alert" event type for this call.
+                    busylight.ColorWithFlashEventType = "Alert";
                     busylight.ColorWithFlash(busylightColor, BusylightColor.Blue, "Text");
+                    busylight.ColorWithFlashEventType = "Presence";
                     break;
             }
         }

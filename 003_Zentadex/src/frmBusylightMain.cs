@@ -35,6 +35,8 @@ namespace Zentadex
                 {
                     if (Registry.GetDwordValue("DisableMouseHook", 0) == 0)
                     { 
+                        // Removed first, so the handler is subscribed once however often this is set.
+                        HookManager.MouseMove -= new MouseEventHandler(HookManager_MouseMove);
                         HookManager.MouseMove += new MouseEventHandler(HookManager_MouseMove);
                         // MouseMoveOK is read only after subscribing, because the hook's success
                         // is known only once a handler is attached.
@@ -81,6 +83,7 @@ namespace Zentadex
                 _textSignalling = value;
                 if (value)
                 {
+                    HookManager.MouseMove -= new MouseEventHandler(HookManager_MouseMove);
                     HookManager.MouseMove += new MouseEventHandler(HookManager_MouseMove);
                     if (!HookManager.MouseMoveOK)
                     {
@@ -347,8 +350,8 @@ namespace Zentadex
 
             if (me.MissedSignalling)
             {
-                // Setting the property to false also unsubscribes this handler. Each true
-                // assignment adds a subscription, and each false assignment removes one.
+                // Setting the property to false also unsubscribes this handler, which either flag
+                // subscribes once.
                 me.MissedSignalling = false;
                 me.busyLight.StopNotification();
 
@@ -622,7 +625,7 @@ namespace Zentadex
             // Defaults to on; only exactly 1 counts as enabled. The IM pattern and its timer run
             // either way.
             bool IMAlert = (Registry.GetDwordValue("IMAlert", 1 /*defaulton*/) == 1) ? true : false;
-            if (IMAlert)
+            if (IMAlert && Registry.GetDwordValue("MissedCallNotification", 1) == 1)
             {
                 Logger.WriteLine("Busylight_IM called, MissedCallNotification enabled.");
                 MissedSignalling = true;

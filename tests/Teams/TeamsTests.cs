@@ -156,9 +156,12 @@ namespace Zentadex.Tests
         {
             host.Feed("chat=1");
             host.Light("StartNotification colour=0,0,100 event=Notification name=Missed Call", "Jingle colour=0,0,100 sound=3 volume=75 event=Alert name=New IM");
+            host.Feed("chat=0");
+            host.Feed("chat=1"); // a second chat before the mouse moves
             host.Light("EndEvent event=Alert name=New IM", "name=Available");
             host.MoveMouse();
             host.Light("StopNotification event=Notification name=Missed Call", "Light colour=0,100,0 event=Presence name=Available");
+            Assert.Null(typeof(Zentadex.GlobalHook.HookManager).GetField("mouseMove", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)); // no handler left to the next move
             host.Feed("chat=0");
             host.Feed("chat=1");
             host.Light("name=New IM");
@@ -179,7 +182,7 @@ namespace Zentadex.Tests
             host.MoveMouse();
             host.Light("name=Available");
             foreach (var command in new[] { "blink:Blink colour=255,69,0 on=10 off=10 event=Alert name=Text", "light:Light colour=255,69,0 event=Alert name=Text",
-                "pulse:Pulse colour=255,69,0 event=Alert name=Text", "ColorWithFlash:ColorWithFlash colour=255,69,0 flash=0,0,100 event=Presence name=Text" })
+                "pulse:Pulse colour=255,69,0 event=Alert name=Text", "ColorWithFlash:ColorWithFlash colour=255,69,0 flash=0,0,100 event=Alert name=Text" })
             {
                 Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Zentadex\Busylight\SMSTextMessage", "Command", command.Split(':')[0]);
                 host.Ui(() => Host.Field<Button>(form, "btnTest").PerformClick());
