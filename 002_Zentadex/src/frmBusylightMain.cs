@@ -881,7 +881,6 @@ namespace Zentadex
         /// Null until frmBusylightMain_Shown runs.
         /// </summary>
         private ZoomClient zc = null;
-        private System.Windows.Forms.Timer tmrResyncZoom;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -1029,10 +1028,6 @@ namespace Zentadex
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.niMain = new System.Windows.Forms.NotifyIcon(this.components);
             this.cmsMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.tmrResyncZoom = new System.Windows.Forms.Timer(this.components);
-            this.tmrResyncZoom.Enabled = true;
-            this.tmrResyncZoom.Interval = 5000;
-            this.tmrResyncZoom.Tick += new System.EventHandler(this.TmrResyncZoom_Tick);
             this.tsmiSound = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAVRingtones = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiOpenOffice = new System.Windows.Forms.ToolStripMenuItem();
