@@ -12,7 +12,6 @@ using Zentadex.GlobalHook;
 using OfficeIMLib;
 using System.Diagnostics;
 using Zentadex;
-using BusyLightRegistry = Zentadex.Registry;
 using frmTeamsSettings = Zentadex.frmWebexConfig;
 
 namespace Zentadex
@@ -913,7 +912,7 @@ namespace Zentadex
         void SetSound(Busylight.BusylightSoundClip sound, bool playSound)
         {
             // The clip is stored as its enum's integer value; SetSoundChecked casts it back.
-            BusyLightRegistry.SetDwordValue("SoundClip", (int)sound);
+            Registry.SetDwordValue("SoundClip", (int)sound);
             this.busyLight.SetSoundCheck(playSound);
         }
 
@@ -977,13 +976,13 @@ namespace Zentadex
 
         void SetVolume(int volume, bool playSound)
         {
-            BusyLightRegistry.SetDwordValue("Volume", volume);
+            Registry.SetDwordValue("Volume", volume);
             this.busyLight.SetSoundCheck(playSound);
         }
 
         void SetIMVolume(int volume, bool playSound)
         {
-            BusyLightRegistry.SetDwordValue("IMVolume", volume);
+            Registry.SetDwordValue("IMVolume", volume);
             this.busyLight.NewIM();
             // Plays the IM pattern at the new volume, holding the UI thread for 2 s, then restores
             // the presence colour.
@@ -993,7 +992,7 @@ namespace Zentadex
 
         void SetMissedCallNotification(bool activated)
         {
-            BusyLightRegistry.SetDwordValue("MissedCallNotification", activated ? 1 : 0);
+            Registry.SetDwordValue("MissedCallNotification", activated ? 1 : 0);
 
             SetMCNChecked();
         }
@@ -1076,7 +1075,7 @@ namespace Zentadex
 
         void SetBusyInCallColor(string busyInCallColor)
         {
-            BusyLightRegistry.SetStringValue("BusyInACallColor", busyInCallColor);
+            Registry.SetStringValue("BusyInACallColor", busyInCallColor);
         }
 
         void SetBusyOnCallColorChecked()
@@ -1113,7 +1112,7 @@ namespace Zentadex
         }
         void SetIn_A_MeetingColor(string MeetingBehavior)
         {
-            BusyLightRegistry.SetStringValue("In_A_Meeting", MeetingBehavior);
+            Registry.SetStringValue("In_A_Meeting", MeetingBehavior);
         }
 
 
@@ -1186,9 +1185,9 @@ namespace Zentadex
         /// </summary>
         void SetDoNotDisturbColor(int red, int blue, int green)
         {
-            BusyLightRegistry.SetDwordValue("DoNotDisturb", "Red", red);
-            BusyLightRegistry.SetDwordValue("DoNotDisturb", "Blue", blue);
-            BusyLightRegistry.SetDwordValue("DoNotDisturb", "Green", green);
+            Registry.SetDwordValue("DoNotDisturb", "Red", red);
+            Registry.SetDwordValue("DoNotDisturb", "Blue", blue);
+            Registry.SetDwordValue("DoNotDisturb", "Green", green);
         }
 
         void SetDoNotDisturbColorChecked()

@@ -9,7 +9,6 @@ using System.Timers;
 using System.Reflection;
 using Busylight;
 using BusylightSDK;
-using BusyLightRegistry = Zentadex.Registry;
 
 namespace Zentadex
 {
@@ -597,7 +596,7 @@ namespace Zentadex
 
         private void SetSound(BusylightSoundClip sound, bool playSound)
         {
-            BusyLightRegistry.SetDwordValue("SoundClip", (int)sound);
+            Registry.SetDwordValue("SoundClip", (int)sound);
             busyLight.SetSoundCheck(playSound);
         }
 
@@ -653,13 +652,13 @@ namespace Zentadex
 
         private void SetVolume(int volume, bool playSound)
         {
-            BusyLightRegistry.SetDwordValue("Volume", volume);
+            Registry.SetDwordValue("Volume", volume);
             busyLight.SetSoundCheck(playSound);
         }
 
         private void SetIMVolume(int volume, bool playSound)
         {
-            BusyLightRegistry.SetDwordValue("IMVolume", volume);
+            Registry.SetDwordValue("IMVolume", volume);
             busyLight.NewIM();
             // The NewIM signal stays on for 2 s before SynchronizeLight restores the presence
             // colour. The UI thread is blocked for that time.
@@ -670,7 +669,7 @@ namespace Zentadex
 
         private void SetMissedCallNotification(bool activated)
         {
-            BusyLightRegistry.SetDwordValue("MissedCallNotification", activated ? 1 : 0);
+            Registry.SetDwordValue("MissedCallNotification", activated ? 1 : 0);
             SetMCNChecked();
         }
 
@@ -751,7 +750,7 @@ namespace Zentadex
 
         private void SetBusyInCallColor(string busyInCallColor)
         {
-            BusyLightRegistry.SetStringValue("BusyInACallColor", busyInCallColor);
+            Registry.SetStringValue("BusyInACallColor", busyInCallColor);
         }
 
         private void SetBusyOnCallColorChecked()
@@ -788,9 +787,9 @@ namespace Zentadex
         /// </summary>
         private void SetMeetingColor(int red, int blue, int green)
         {
-            BusyLightRegistry.SetDwordValue("Meeting", "Red", red);
-            BusyLightRegistry.SetDwordValue("Meeting", "Blue", blue);
-            BusyLightRegistry.SetDwordValue("Meeting", "Green", green);
+            Registry.SetDwordValue("Meeting", "Red", red);
+            Registry.SetDwordValue("Meeting", "Blue", blue);
+            Registry.SetDwordValue("Meeting", "Green", green);
         }
 
         private void SetMeetingColorChecked()
@@ -857,9 +856,9 @@ namespace Zentadex
         /// </summary>
         private void SetDoNotDisturbColor(int red, int blue, int green)
         {
-            BusyLightRegistry.SetDwordValue("DoNotDisturb", "Red", red);
-            BusyLightRegistry.SetDwordValue("DoNotDisturb", "Blue", blue);
-            BusyLightRegistry.SetDwordValue("DoNotDisturb", "Green", green);
+            Registry.SetDwordValue("DoNotDisturb", "Red", red);
+            Registry.SetDwordValue("DoNotDisturb", "Blue", blue);
+            Registry.SetDwordValue("DoNotDisturb", "Green", green);
         }
 
         private void SetDoNotDisturbColorChecked()
