@@ -198,9 +198,9 @@ namespace Zentadex
         private void SetIMChecked()
         {
             bool IM_Locked = false;
-            bool IMAlert = Registry.GetDwordValue("IMAlert", 1, out IM_Locked) == 1 ? true : false;
+            bool IMAlert = Registry.GetDwordValue("IMAlert", 1, out IM_Locked) == 1;
             bool IMSound_Locked = false;
-            bool IMAlertWithSound = Registry.GetDwordValue("IMAlertWithSound", 0, out IMSound_Locked) == 1 ? true : false;
+            bool IMAlertWithSound = Registry.GetDwordValue("IMAlertWithSound", 0, out IMSound_Locked) == 1;
             if (IMAlert)
             {
                 tsmiIMFlashAndSound.Checked = IMAlertWithSound;
@@ -232,7 +232,7 @@ namespace Zentadex
         private void SetMCNChecked()
         {
             bool MCN_Locked = false;
-            bool MissedCallNotification = Registry.GetDwordValue("MissedCallNotification", 1, out MCN_Locked) == 1 ? true : false;
+            bool MissedCallNotification = Registry.GetDwordValue("MissedCallNotification", 1, out MCN_Locked) == 1;
             tsmiNotificationOn.Checked = MissedCallNotification;
             tsmiNotificationOff.Checked = !MissedCallNotification;
             tsmiNotificationOn.Enabled = !MCN_Locked;

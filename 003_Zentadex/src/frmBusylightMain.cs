@@ -468,7 +468,7 @@ namespace Zentadex
             bool locked;
             // Defaults to off (0); only the value 1 enables queue-call ringing. When it is off,
             // both the start and the end of a queue call are ignored.
-            bool CallQueueAlert = (Registry.GetDwordValue("CallQueueAlert", 0, out locked) == 1) ? true : false;
+            bool CallQueueAlert = Registry.GetDwordValue("CallQueueAlert", 0, out locked) == 1;
 
             if (CallQueueAlert)
             {
@@ -623,7 +623,7 @@ namespace Zentadex
 
             // Defaults to on; only exactly 1 counts as enabled. The IM pattern and its timer run
             // either way.
-            bool IMAlert = (Registry.GetDwordValue("IMAlert", 1 /*defaulton*/) == 1) ? true : false;
+            bool IMAlert = Registry.GetDwordValue("IMAlert", 1 /*defaulton*/) == 1;
             if (IMAlert && Registry.GetDwordValue("MissedCallNotification", 1) == 1)
             {
                 Logger.WriteLine("Busylight_IM called, MissedCallNotification enabled.");
@@ -1002,7 +1002,7 @@ namespace Zentadex
             bool activated;
             bool locked;
             // Defaults to on; any value other than 1 counts as off.
-            activated = (Registry.GetDwordValue("MissedCallNotification", 1, out locked) == 1) ? true : false;
+            activated = Registry.GetDwordValue("MissedCallNotification", 1, out locked) == 1;
 
             this.tsmiNotificationOn.Checked = activated;
             this.tsmiNotificationOff.Checked = !activated;
@@ -1395,11 +1395,11 @@ namespace Zentadex
             bool activated;
             bool locked;
             // Defaults to on; any value other than 1 counts as off.
-            activated = (Registry.GetDwordValue("IMAlert", 1, out locked) == 1) ? true : false;
+            activated = Registry.GetDwordValue("IMAlert", 1, out locked) == 1;
             bool playSound;
             bool soundLocked;
 
-            playSound = (Registry.GetDwordValue("IMAlertWithSound", 1, out soundLocked) == 1) ? true : false;
+            playSound = Registry.GetDwordValue("IMAlertWithSound", 1, out soundLocked) == 1;
 
             // The sound choice only matters when alerts are on; with alerts off, only "Off" is
             // ticked, whatever IMAlertWithSound holds.
@@ -1438,7 +1438,7 @@ namespace Zentadex
             bool activated;
             bool locked;
             // Defaults to off; only 1 counts as on, matching the check in the queue-call handler.
-            activated = (Registry.GetDwordValue("CallQueueAlert", 0, out locked) == 1) ? true : false;
+            activated = Registry.GetDwordValue("CallQueueAlert", 0, out locked) == 1;
 
             this.tsmiAlertCallQueue.Checked = activated;
             this.tsmiAlertCallQueue.Enabled = !locked;

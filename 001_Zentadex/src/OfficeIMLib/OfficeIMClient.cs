@@ -159,7 +159,7 @@ namespace OfficeIMLib
                     {
                         throw new Exception("Busylight: IM Provider issue.", null);
                     }
-                    ConnectToIMClientClientInterface(); ;
+                    ConnectToIMClientClientInterface();
                     result = true;
                 }
             }
@@ -411,7 +411,7 @@ namespace OfficeIMLib
             // count as not running.
             var tmp = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\IM Providers\" + SelectedIM, "UpAndRunning", 0);
             // Only the value 2 counts as up and running.
-            return (tmp != null && (Int32)tmp == 2) ? true : false;
+            return tmp != null && (Int32)tmp == 2;
         }
 
         /// <summary>

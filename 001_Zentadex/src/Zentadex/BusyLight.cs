@@ -137,28 +137,28 @@ namespace Zentadex
         /// </summary>
         internal void LogDefaultValues()
         {
-            Logger.WriteLine(" value for DefaultBrightness: " + Registry.GetDwordValue("DefaultBrightness", (int)-1));
+            Logger.WriteLine(" value for DefaultBrightness: " + Registry.GetDwordValue("DefaultBrightness", -1));
             Logger.WriteLine(" value for busy.RedRgbValue: " + Registry.GetDwordValue("Busy", "Red", defaultvalues.default_busy_red));
-            Logger.WriteLine(" value for busy.GreenRgbValue: " + Registry.GetDwordValue("Busy", "Green", (int)0));
-            Logger.WriteLine(" value for busy.BlueRgbValue: " + Registry.GetDwordValue("Busy", "Blue", (int)0));
-            Logger.WriteLine(" value for free.RedRgbValue: " + Registry.GetDwordValue("Free", "Red", (int)0));
+            Logger.WriteLine(" value for busy.GreenRgbValue: " + Registry.GetDwordValue("Busy", "Green", 0));
+            Logger.WriteLine(" value for busy.BlueRgbValue: " + Registry.GetDwordValue("Busy", "Blue", 0));
+            Logger.WriteLine(" value for free.RedRgbValue: " + Registry.GetDwordValue("Free", "Red", 0));
             Logger.WriteLine(" value for free.GreenRgbValue: " + Registry.GetDwordValue("Free", "Green", defaultvalues.default_free_green));
-            Logger.WriteLine(" value for free.BlueRgbValue: " + Registry.GetDwordValue("Free", "Blue", (int)0));
+            Logger.WriteLine(" value for free.BlueRgbValue: " + Registry.GetDwordValue("Free", "Blue", 0));
             Logger.WriteLine(" value for away.RedRgbValue: " + Registry.GetDwordValue("Away", "Red", defaultvalues.default_away_red));
             Logger.WriteLine(" value for away.GreenRgbValue: " + Registry.GetDwordValue("Away", "Green", defaultvalues.default_away_green));
-            Logger.WriteLine(" value for away.BlueRgbValue: " + Registry.GetDwordValue("Away", "Blue", (int)0));
+            Logger.WriteLine(" value for away.BlueRgbValue: " + Registry.GetDwordValue("Away", "Blue", 0));
             Logger.WriteLine(" value for doNotDisturb.RedRgbValue: " + Registry.GetDwordValue("DoNotDisturb", "Red", defaultvalues.default_dnd_red));
             Logger.WriteLine(" value for doNotDisturb.GreenRgbValue: " + Registry.GetDwordValue("DoNotDisturb", "Green", defaultvalues.default_dnd_green));
             Logger.WriteLine(" value for doNotDisturb.BlueRgbValue: " + Registry.GetDwordValue("DoNotDisturb", "Blue", defaultvalues.default_dnd_blue));
             Logger.WriteLine(" value for BusyInCallSequence.RedRgbValue: " + Registry.GetDwordValue("BusyInCallSequence", "Red", defaultvalues.default_busyincall_red));
-            Logger.WriteLine(" value for BusyInCallSequence.GreenRgbValue: " + Registry.GetDwordValue("BusyInCallSequence", "Green", (int)0));
-            Logger.WriteLine(" value for BusyInCallSequence.BlueRgbValue: " + Registry.GetDwordValue("BusyInCallSequence", "Blue", (int)0));
+            Logger.WriteLine(" value for BusyInCallSequence.GreenRgbValue: " + Registry.GetDwordValue("BusyInCallSequence", "Green", 0));
+            Logger.WriteLine(" value for BusyInCallSequence.BlueRgbValue: " + Registry.GetDwordValue("BusyInCallSequence", "Blue", 0));
             Logger.WriteLine(" value for BusyInACallColor: " + Registry.GetStringValue("BusyInACallColor", "Pulse"));
-            Logger.WriteLine(" DefaultValue for ringing.RedRgbValue: " + Registry.GetDwordValue("Ringing", "Red", (int)(0)));
-            Logger.WriteLine(" DefaultValue for ringing.GreenRgbValue: " + Registry.GetDwordValue("Ringing", "Green", (int)(0)));
+            Logger.WriteLine(" DefaultValue for ringing.RedRgbValue: " + Registry.GetDwordValue("Ringing", "Red", 0));
+            Logger.WriteLine(" DefaultValue for ringing.GreenRgbValue: " + Registry.GetDwordValue("Ringing", "Green", 0));
             Logger.WriteLine(" DefaultValue for ringing.BlueRgbValue: " + Registry.GetDwordValue("Ringing", "Blue", defaultvalues.default_ringing_blue));
-            Logger.WriteLine(" DefaultValue for flash.RedRgbValue: " + Registry.GetDwordValue("MissedCallAlert", "Red", (int)0));
-            Logger.WriteLine(" DefaultValue for flash.GreenRgbValue: " + Registry.GetDwordValue("MissedCallAlert", "Green", (int)0));
+            Logger.WriteLine(" DefaultValue for flash.RedRgbValue: " + Registry.GetDwordValue("MissedCallAlert", "Red", 0));
+            Logger.WriteLine(" DefaultValue for flash.GreenRgbValue: " + Registry.GetDwordValue("MissedCallAlert", "Green", 0));
             Logger.WriteLine(" DefaultValue for flash.BlueRgbValue: " + Registry.GetDwordValue("MissedCallAlert", "Blue", defaultvalues.default_missedConversationAlert_blue));
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step1: " + Registry.GetDwordValue("BusyInCallSequence", "Step1", defaultvalues.default_busyincall_step1));
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step2: " + Registry.GetDwordValue("BusyInCallSequence", "Step2", defaultvalues.default_busyincall_step2));
@@ -169,12 +169,12 @@ namespace Zentadex
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step7: " + Registry.GetDwordValue("BusyInCallSequence", "Step7", defaultvalues.default_busyincall_step7));
             Logger.WriteLine(" DefaultValue for volume: " + Registry.GetDwordValue("Volume", defaultvalues.default_volume));
             // The fallback sound clip is 5 here and in Ringing, DisplayPresence and SetSoundCheck.
-            Logger.WriteLine(" DefaultValue for soundClip: " + Registry.GetDwordValue("SoundClip", (int)(5)));
-            Logger.WriteLine(" DefaultValue for IMAlert: " + Registry.GetDwordValue("IMAlert", (int)(1)));
-            Logger.WriteLine(" DefaultValue for IMAlertWithSound: " + Registry.GetDwordValue("IMAlertWithSound", (int)(1)));
+            Logger.WriteLine(" DefaultValue for soundClip: " + Registry.GetDwordValue("SoundClip", 5));
+            Logger.WriteLine(" DefaultValue for IMAlert: " + Registry.GetDwordValue("IMAlert", 1));
+            Logger.WriteLine(" DefaultValue for IMAlertWithSound: " + Registry.GetDwordValue("IMAlertWithSound", 1));
             Logger.WriteLine(" DefaultValue for IMVolume: " + Registry.GetDwordValue("IMVolume", default_IM_volume));
-            Logger.WriteLine(" DefaultValue for NewIMAlert.RedRgbValue: " + Registry.GetDwordValue("IMAlert", "Red", (int)(0)));
-            Logger.WriteLine(" DefaultValue for NewIMAlert.GreenRgbValue: " + Registry.GetDwordValue("IMAlert", "Green", (int)(0)));
+            Logger.WriteLine(" DefaultValue for NewIMAlert.RedRgbValue: " + Registry.GetDwordValue("IMAlert", "Red", 0));
+            Logger.WriteLine(" DefaultValue for NewIMAlert.GreenRgbValue: " + Registry.GetDwordValue("IMAlert", "Green", 0));
             Logger.WriteLine(" DefaultValue for NewIMAlert.BlueRgbValue: " + Registry.GetDwordValue("IMAlert", "Blue", defaultvalues.default_IMAlert_blue));
         }
 
@@ -189,17 +189,17 @@ namespace Zentadex
                 switch (value)
                 {
                     case 1:
-                        busylight.DPI_Sensivity = (byte)5;
-                        busylight.DPI_Triggertime = (byte)85;
+                        busylight.DPI_Sensivity = 5;
+                        busylight.DPI_Triggertime = 85;
                         break;
                     case 2:
-                        busylight.DPI_Sensivity = (byte)3;
-                        busylight.DPI_Triggertime = (byte)250;
+                        busylight.DPI_Sensivity = 3;
+                        busylight.DPI_Triggertime = 250;
                         break;
                     case 0:
                     default:
-                        busylight.DPI_Sensivity = (byte)2;
-                        busylight.DPI_Triggertime = (byte)250;
+                        busylight.DPI_Sensivity = 2;
+                        busylight.DPI_Triggertime = 250;
                         break;
                 }
             }
@@ -222,7 +222,7 @@ namespace Zentadex
                 }
                 // Blocks the calling thread for one second on every connected notification, not
                 // only the first one.
-                Thread.Sleep((int)1000);
+                Thread.Sleep(1000);
             }
             Busylight_OnBusylightChanged();
         }
@@ -280,13 +280,13 @@ namespace Zentadex
             {
                 Logger.WriteLine("Busylight.Busy device found, proceeding");
                 BusylightColor busylightColor = new BusylightColor();
-                busylightColor.BlueRgbValue = Registry.GetDwordValue("Busy", "Blue", (int)0);
+                busylightColor.BlueRgbValue = Registry.GetDwordValue("Busy", "Blue", 0);
                 busylightColor.RedRgbValue = Registry.GetDwordValue("Busy", "Red", defaultvalues.default_busy_red);
-                busylightColor.GreenRgbValue = Registry.GetDwordValue("Busy", "Green", (int)(0));
+                busylightColor.GreenRgbValue = Registry.GetDwordValue("Busy", "Green", 0);
                 BusylightColor missedconversationcolor = new BusylightColor();
                 missedconversationcolor.BlueRgbValue = Registry.GetDwordValue("MissedCallAlert", "Blue", defaultvalues.default_missedConversationAlert_blue);
-                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", (int)(0));
-                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", (int)(0));
+                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", 0);
+                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", 0);
                 // With MissedSignalling set, the busy colour alternates with the missed-call
                 // colour, which is blue by default.
                 if (MissedSignalling)
@@ -316,8 +316,8 @@ namespace Zentadex
                 busylightColor.GreenRgbValue = Registry.GetDwordValue("Meeting", "Green", defaultvalues.default_meeting_green);
                 busylightColor.BlueRgbValue = Registry.GetDwordValue("Meeting", "Blue", defaultvalues.default_meeting_blue);
                 BusylightColor missedconversationcolor = new BusylightColor();
-                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", (int)(0));
-                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", (int)(0));
+                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", 0);
+                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", 0);
                 missedconversationcolor.BlueRgbValue = Registry.GetDwordValue("MissedCallAlert", "Blue", defaultvalues.default_missedConversationAlert_blue);
                 if (MissedSignalling)
                 {
@@ -342,13 +342,13 @@ namespace Zentadex
             {
                 Logger.WriteLine("Busylight.Free device found, proceeding");
                 BusylightColor busylightColor = new BusylightColor();
-                busylightColor.BlueRgbValue = Registry.GetDwordValue("Free", "Blue", (int)0);
-                busylightColor.RedRgbValue = Registry.GetDwordValue("Free", "Red", (int)0);
+                busylightColor.BlueRgbValue = Registry.GetDwordValue("Free", "Blue", 0);
+                busylightColor.RedRgbValue = Registry.GetDwordValue("Free", "Red", 0);
                 busylightColor.GreenRgbValue = Registry.GetDwordValue("Free", "Green", defaultvalues.default_free_green);
                 BusylightColor missedconversationcolor = new BusylightColor();
                 missedconversationcolor.BlueRgbValue = Registry.GetDwordValue("MissedCallAlert", "Blue", defaultvalues.default_missedConversationAlert_blue);
-                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", (int)(0));
-                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", (int)(0));
+                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", 0);
+                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", 0);
                 if (MissedSignalling)
                 {
                     busylight.ColorWithFlash(busylightColor, missedconversationcolor, "Available");
@@ -376,8 +376,8 @@ namespace Zentadex
                 Logger.WriteLine("Busylight.Ringing device found, proceeding");
                 BusylightColor busylightColor = new BusylightColor();
                 busylightColor.BlueRgbValue = Registry.GetDwordValue("Ringing", "Blue", defaultvalues.default_ringing_blue);
-                busylightColor.RedRgbValue = Registry.GetDwordValue("Ringing", "Red", (int)0);
-                busylightColor.GreenRgbValue = Registry.GetDwordValue("Ringing", "Green", (int)0);
+                busylightColor.RedRgbValue = Registry.GetDwordValue("Ringing", "Red", 0);
+                busylightColor.GreenRgbValue = Registry.GetDwordValue("Ringing", "Green", 0);
                 // The pulse event type is switched to "Alert" just for this call so the pulse is
                 // filed as "Call Alert", then restored so later presence pulses stay under
                 // "Presence".
@@ -424,9 +424,9 @@ namespace Zentadex
                     Logger.WriteLine("Busylight.Ringing device found, proceeding");
                     BusylightColor busylightColor = new BusylightColor();
                     busylightColor.BlueRgbValue = Registry.GetDwordValue("Ringing", "Blue", defaultvalues.default_ringing_blue);
-                    busylightColor.RedRgbValue = Registry.GetDwordValue("Ringing", "Red", (int)0);
-                    busylightColor.GreenRgbValue = Registry.GetDwordValue("Ringing", "Green", (int)0);
-                    bool muteonAway = Registry.GetDwordValue("MuteOnAway", (int)0) > 0;
+                    busylightColor.RedRgbValue = Registry.GetDwordValue("Ringing", "Red", 0);
+                    busylightColor.GreenRgbValue = Registry.GetDwordValue("Ringing", "Green", 0);
+                    bool muteonAway = Registry.GetDwordValue("MuteOnAway", 0) > 0;
                     // With MuteOnAway set to a positive value, a user who was away gets a silent
                     // pulse instead of a sound.
                     if (wasAway && muteonAway)
@@ -438,11 +438,11 @@ namespace Zentadex
                     else
                     {
                         BusylightVolume busylightVolume = (BusylightVolume)Registry.GetDwordValue("Volume", defaultvalues.default_volume);
-                        BusylightSoundClip busylightSoundClip = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", (int)5);
+                        BusylightSoundClip busylightSoundClip = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", 5);
                         // The registry value is multiplied by 8 before being passed as the alert
                         // length. For example, 5 gives 40. The byte it is passed as holds at most
                         // 255, so registry values above 31 give that longest length.
-                        int i = Registry.GetDwordValue("MaxRingingAlertLength", (int)0) * 8;
+                        int i = Registry.GetDwordValue("MaxRingingAlertLength", 0) * 8;
                         // A length of 0 means no limit is configured, so the unbounded Alert is
                         // used.
                         if (i == 0)
@@ -466,7 +466,7 @@ namespace Zentadex
         {
             Logger.WriteLine("Busylight.NewIM called");
             // Only exactly 1 enables the alert. Any other stored number, including 2, disables it.
-            bool newIMAlert = Registry.GetDwordValue("IMAlert", (int)1) == 1;
+            bool newIMAlert = Registry.GetDwordValue("IMAlert", 1) == 1;
             if (newIMAlert)
             {
                 Logger.WriteLine("NewIM activated");
@@ -477,11 +477,11 @@ namespace Zentadex
                     if (busylight != null)
                     {
                         Logger.WriteLine("NewIM device found, now sending commands.");
-                        bool newIMAlertWithSound = Registry.GetDwordValue("IMAlertWithSound", (int)1) == 1;
+                        bool newIMAlertWithSound = Registry.GetDwordValue("IMAlertWithSound", 1) == 1;
                         BusylightColor busylightColor = new BusylightColor();
                         busylightColor.BlueRgbValue = Registry.GetDwordValue("IMAlert", "Blue", defaultvalues.default_IMAlert_blue);
-                        busylightColor.RedRgbValue = Registry.GetDwordValue("IMAlert", "Red", (int)0);
-                        busylightColor.GreenRgbValue = Registry.GetDwordValue("IMAlert", "Green", (int)0);
+                        busylightColor.RedRgbValue = Registry.GetDwordValue("IMAlert", "Red", 0);
+                        busylightColor.GreenRgbValue = Registry.GetDwordValue("IMAlert", "Green", 0);
                         // 20160213: support volume parameter
                         BusylightVolume busylightVolume = (BusylightVolume)0;
                         // Without sound the volume stays 0. An explicit IMVolume overrides the
@@ -540,13 +540,13 @@ namespace Zentadex
                 // matching the other presence methods.
                 Logger.WriteLine("Busylight.Away device found, proceeding");
                 BusylightColor busylightColor = new BusylightColor();
-                busylightColor.BlueRgbValue = Registry.GetDwordValue("Away", "Blue", (int)0);
+                busylightColor.BlueRgbValue = Registry.GetDwordValue("Away", "Blue", 0);
                 busylightColor.RedRgbValue = Registry.GetDwordValue("Away", "Red", defaultvalues.default_away_red);
                 busylightColor.GreenRgbValue = Registry.GetDwordValue("Away", "Green", defaultvalues.default_away_green);
                 BusylightColor missedconversationcolor = new BusylightColor();
                 missedconversationcolor.BlueRgbValue = Registry.GetDwordValue("MissedCallAlert", "Blue", defaultvalues.default_missedConversationAlert_blue);
-                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", (int)(0));
-                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", (int)(0));
+                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", 0);
+                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", 0);
                 if (MissedSignalling)
                 {
                     busylight.ColorWithFlash(busylightColor, missedconversationcolor, "Away");
@@ -604,8 +604,8 @@ namespace Zentadex
                 busylightColor.GreenRgbValue = Registry.GetDwordValue("DoNotDisturb", "Green", defaultvalues.default_dnd_green);
                 BusylightColor missedconversationcolor = new BusylightColor();
                 missedconversationcolor.BlueRgbValue = Registry.GetDwordValue("MissedCallAlert", "Blue", defaultvalues.default_missedConversationAlert_blue);
-                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", (int)(0));
-                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", (int)(0));
+                missedconversationcolor.RedRgbValue = Registry.GetDwordValue("MissedCallAlert", "Red", 0);
+                missedconversationcolor.GreenRgbValue = Registry.GetDwordValue("MissedCallAlert", "Green", 0);
                 if (MissedSignalling)
                 {
                     busylight.ColorWithFlash(busylightColor, missedconversationcolor, "Do-Not-Disturb");
@@ -631,13 +631,13 @@ namespace Zentadex
             PulseSequence pulseSequence = new PulseSequence()
             {
                 Color = color,
-                Step1 = Registry.GetDwordValue("MissedCallSequence", "Step1", (int)(100)),
-                Step2 = Registry.GetDwordValue("MissedCallSequence", "Step2", (int)(0)),
-                Step3 = Registry.GetDwordValue("MissedCallSequence", "Step3", (int)(0)),
-                Step4 = Registry.GetDwordValue("MissedCallSequence", "Step4", (int)(0)),
-                Step5 = Registry.GetDwordValue("MissedCallSequence", "Step5", (int)(0)),
-                Step6 = Registry.GetDwordValue("MissedCallSequence", "Step6", (int)(0)),
-                Step7 = Registry.GetDwordValue("MissedCallSequence", "Step7", (int)(0)),
+                Step1 = Registry.GetDwordValue("MissedCallSequence", "Step1", 100),
+                Step2 = Registry.GetDwordValue("MissedCallSequence", "Step2", 0),
+                Step3 = Registry.GetDwordValue("MissedCallSequence", "Step3", 0),
+                Step4 = Registry.GetDwordValue("MissedCallSequence", "Step4", 0),
+                Step5 = Registry.GetDwordValue("MissedCallSequence", "Step5", 0),
+                Step6 = Registry.GetDwordValue("MissedCallSequence", "Step6", 0),
+                Step7 = Registry.GetDwordValue("MissedCallSequence", "Step7", 0),
             };
             busylight.Pulse(pulseSequence);
         }
@@ -673,9 +673,9 @@ namespace Zentadex
                 {
                     Logger.WriteLine("Busylight.BusyInCallSequence device found, proceeding");
                     BusylightColor busylightColor = new BusylightColor();
-                    busylightColor.BlueRgbValue = Registry.GetDwordValue("BusyInCallSequence", "Blue", (int)0);
+                    busylightColor.BlueRgbValue = Registry.GetDwordValue("BusyInCallSequence", "Blue", 0);
                     busylightColor.RedRgbValue = Registry.GetDwordValue("BusyInCallSequence", "Red", defaultvalues.default_busyincall_red);
-                    busylightColor.GreenRgbValue = Registry.GetDwordValue("BusyInCallSequence", "Green", (int)0);
+                    busylightColor.GreenRgbValue = Registry.GetDwordValue("BusyInCallSequence", "Green", 0);
                     string pulse = Registry.GetStringValue("BusyInACallColor", "Pulse");
                     if (pulse.Equals("Pulse"))
                     {
@@ -700,13 +700,13 @@ namespace Zentadex
         internal void SetSoundCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetSoundCheck called");
-            int i = Registry.GetDwordValue("SoundClip", (int)5);
+            int i = Registry.GetDwordValue("SoundClip", 5);
             BusylightSoundClip busylightSoundClip = (BusylightSoundClip)i;
             if (playSound)
             {
                 int volume = Registry.GetDwordValue("Volume", defaultvalues.default_volume);
                 busylight.AlertAndReturn(BusylightColor.Red, busylightSoundClip, (BusylightVolume)volume, "Test");
-                Thread.Sleep((int)2000);
+                Thread.Sleep(2000);
                 busylight.EndEvent("Alert", "Test");
                 // Restores whatever was shown before the test. A null presence turns the light
                 // off.
@@ -718,11 +718,11 @@ namespace Zentadex
             Logger.WriteLine("Busylight.SetIMSoundCheck called");
             if (busylight != null)
             {
-                bool newIMAlertWithSound = Registry.GetDwordValue("IMAlertWithSound", (int)1) == 1;
+                bool newIMAlertWithSound = Registry.GetDwordValue("IMAlertWithSound", 1) == 1;
                 BusylightColor busylightColor = new BusylightColor();
                 busylightColor.BlueRgbValue = Registry.GetDwordValue("IMAlert", "Blue", defaultvalues.default_IMAlert_blue);
-                busylightColor.RedRgbValue = Registry.GetDwordValue("IMAlert", "Red", (int)0);
-                busylightColor.GreenRgbValue = Registry.GetDwordValue("IMAlert", "Green", (int)0);
+                busylightColor.RedRgbValue = Registry.GetDwordValue("IMAlert", "Red", 0);
+                busylightColor.GreenRgbValue = Registry.GetDwordValue("IMAlert", "Green", 0);
                 BusylightVolume busylightVolume = (BusylightVolume)0;
                 if (newIMAlertWithSound)
                 {
@@ -750,7 +750,7 @@ namespace Zentadex
             if (presence != null)
             {
                 int i = Registry.GetDwordValue("Volume", defaultvalues.default_volume);
-                int j = Registry.GetDwordValue("SoundClip", (int)5);
+                int j = Registry.GetDwordValue("SoundClip", 5);
                 BusylightSoundClip busylightSoundClip = (BusylightSoundClip)j;
                 switch (presence)
                 {
@@ -800,7 +800,7 @@ namespace Zentadex
             Logger.WriteLine("Busylight.NewPickup called");
             // Pickup alerts are on by default, but their sound is off by default; each is enabled
             // only by exactly 1.
-            bool pickupalert = Registry.GetDwordValue("PickupAlert", (int)1) == 1;
+            bool pickupalert = Registry.GetDwordValue("PickupAlert", 1) == 1;
             if (pickupalert)
             {
                 Logger.WriteLine("Busylight NewPickup activated");
@@ -810,11 +810,11 @@ namespace Zentadex
                     if (busylight != null)
                     {
                         Logger.WriteLine("NewPickup device found, now sending commands.");
-                        bool pickupalertwithsound = Registry.GetDwordValue("PickupAlertWithSound", (int)0) == 1;
+                        bool pickupalertwithsound = Registry.GetDwordValue("PickupAlertWithSound", 0) == 1;
                         BusylightColor busylightColor = new BusylightColor();
-                        busylightColor.BlueRgbValue = Registry.GetDwordValue("PickupAlert", "Blue", (int)100);
-                        busylightColor.RedRgbValue = Registry.GetDwordValue("PickupAlert", "Red", (int)0);
-                        busylightColor.GreenRgbValue = Registry.GetDwordValue("PickupAlert", "Green", (int)0);
+                        busylightColor.BlueRgbValue = Registry.GetDwordValue("PickupAlert", "Blue", 100);
+                        busylightColor.RedRgbValue = Registry.GetDwordValue("PickupAlert", "Red", 0);
+                        busylightColor.GreenRgbValue = Registry.GetDwordValue("PickupAlert", "Green", 0);
                         BusylightVolume busylightVolume = (BusylightVolume)0;
                         if (pickupalertwithsound)
                         {
@@ -867,7 +867,7 @@ namespace Zentadex
         {
             // Reads -1 when the setting is absent, so any stored value of 0 or more overrides the
             // automatic choice.
-            int iBrightnessSetting = Registry.GetDwordValue("DefaultBrightness", (int)-1);
+            int iBrightnessSetting = Registry.GetDwordValue("DefaultBrightness", -1);
             if (iBrightnessSetting >= 0)
             {
                 defaultvalues = new BusylightDefaults((BusylightBrigthness)iBrightnessSetting);
