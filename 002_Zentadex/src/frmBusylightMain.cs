@@ -324,7 +324,7 @@ namespace Zentadex
         private void SetBrightnessChecked()
         {
             bool brightness_locked = false;
-            int IntBrightness = Registry.GetDwordValue("DefaultBrightness", defaultvalue: -1, islocked: out brightness_locked);
+            Registry.GetDwordValue("DefaultBrightness", defaultvalue: -1, islocked: out brightness_locked);
             tsmiBrightnessHigh.Checked = busyLight.selectedBrightness == BusylightBrigthness.High;
             tsmiBrightnessNormal.Checked = busyLight.selectedBrightness == BusylightBrigthness.Normal;
             tsmiBrightnessLow.Checked = busyLight.selectedBrightness == BusylightBrigthness.Low;
@@ -368,7 +368,6 @@ namespace Zentadex
 
         private void SetIMVolumeChecked()
         {
-            int IntIMVolume = Registry.GetDwordValue("Volume", defaultvalue: busyLight.defaultvalues.default_volume);
         }
 
 

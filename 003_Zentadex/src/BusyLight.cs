@@ -779,10 +779,8 @@ namespace Zentadex
         internal void SetSoundCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetSoundCheck called");
-            // The clip defaults to 5, as in Ringing and DisplayPresence.
-            int soundClip = Registry.GetDwordValue("SoundClip", 5);
-            BusylightSoundClip busylightSoundClip;
-            busylightSoundClip = (BusylightSoundClip)soundClip;
+            // The clip defaults to 5, as in Ringing.
+            BusylightSoundClip busylightSoundClip = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", 5);
             if (playSound)
             {
                 int volume = Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
@@ -837,10 +835,6 @@ namespace Zentadex
             // A null presence, meaning nothing has been shown yet, turns the light off.
             if (presence != null)
             {
-                int volume = Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
-                int soundClip = Registry.GetDwordValue("SoundClip", 5);
-                BusylightSoundClip busylightSoundClip;
-                busylightSoundClip = (BusylightSoundClip)soundClip;
                 switch (presence.Value)
                 {
                     case PresenceState.Available:

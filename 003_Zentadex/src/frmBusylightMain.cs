@@ -331,7 +331,6 @@ namespace Zentadex
             }
             else
             {
-                FormWindowState tmpWindowState = this.WindowState;
                 this.WindowState = FormWindowState.Normal;
                 this.Show();
             }
@@ -1339,9 +1338,8 @@ namespace Zentadex
 
         void SetBrightnessChecked()
         {
-            int defaultbrightness;
             bool locked;
-            defaultbrightness = Registry.GetDwordValue("DefaultBrightness", -1, out locked);
+            Registry.GetDwordValue("DefaultBrightness", -1, out locked);
 
             // The ticks come from the light's selected brightness. The registry value is read here
             // only for its lock flag.

@@ -168,7 +168,7 @@ namespace Zentadex
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step6: " + Registry.GetDwordValue("BusyInCallSequence", "Step6", defaultvalues.default_busyincall_step6));
             Logger.WriteLine(" DefaultValue for BusyInCallSequence.Step7: " + Registry.GetDwordValue("BusyInCallSequence", "Step7", defaultvalues.default_busyincall_step7));
             Logger.WriteLine(" DefaultValue for volume: " + Registry.GetDwordValue("Volume", defaultvalues.default_volume));
-            // The fallback sound clip is 5 here and in Ringing, DisplayPresence and SetSoundCheck.
+            // The fallback sound clip is 5 here and in Ringing and SetSoundCheck.
             Logger.WriteLine(" DefaultValue for soundClip: " + Registry.GetDwordValue("SoundClip", 5));
             Logger.WriteLine(" DefaultValue for IMAlert: " + Registry.GetDwordValue("IMAlert", 1));
             Logger.WriteLine(" DefaultValue for IMAlertWithSound: " + Registry.GetDwordValue("IMAlertWithSound", 1));
@@ -700,8 +700,7 @@ namespace Zentadex
         internal void SetSoundCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetSoundCheck called");
-            int i = Registry.GetDwordValue("SoundClip", 5);
-            BusylightSoundClip busylightSoundClip = (BusylightSoundClip)i;
+            BusylightSoundClip busylightSoundClip = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", 5);
             if (playSound)
             {
                 int volume = Registry.GetDwordValue("Volume", defaultvalues.default_volume);
@@ -749,9 +748,6 @@ namespace Zentadex
             this._actualPresence = presence;
             if (presence != null)
             {
-                int i = Registry.GetDwordValue("Volume", defaultvalues.default_volume);
-                int j = Registry.GetDwordValue("SoundClip", 5);
-                BusylightSoundClip busylightSoundClip = (BusylightSoundClip)j;
                 switch (presence)
                 {
                     case PresenceState.Available:

@@ -971,7 +971,7 @@ namespace Zentadex
         {
             // The check marks follow busyLight.selectedBrightness. This read supplies only whether
             // the setting is managed.
-            int _brightness = Registry.GetDwordValue("DefaultBrightness", -1, out bool managed);
+            Registry.GetDwordValue("DefaultBrightness", -1, out bool managed);
             this.tsmiBrightnessHigh.Checked = this.busyLight.selectedBrightness == BusylightBrigthness.High;
             this.tsmiBrightnessNormal.Checked = this.busyLight.selectedBrightness == BusylightBrigthness.Normal;
             this.tsmiBrightnessLow.Checked = this.busyLight.selectedBrightness == BusylightBrigthness.Low;
