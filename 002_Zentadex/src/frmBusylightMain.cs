@@ -118,7 +118,7 @@ namespace Zentadex
         /// ShowContextMenu is called by reflection. If that member does not exist, GetMethod
         /// returns null and Invoke throws.
         /// </summary>
-        private void notifyIcon1_Click(object sender, EventArgs e)
+        private void niMain_Click(object sender, EventArgs e)
         {
             if ((e as MouseEventArgs)?.Button == MouseButtons.Left) // Mono delivers plain EventArgs
             {
@@ -152,7 +152,7 @@ namespace Zentadex
             SetSoundChecked();
         }
 
-        private void tmsiFunky_Click(object sender, EventArgs e)
+        private void tsmiFunky_Click(object sender, EventArgs e)
         {
             SetSound(Busylight.BusylightSoundClip.MeetingAlert3, true);
             SetSoundChecked();
@@ -253,7 +253,7 @@ namespace Zentadex
             tsmiMinSensivity.Enabled = !Sensivity_locked;
             tsmiMedSensivity.Enabled = !Sensivity_locked;
             tsmiMaxSensivity.Enabled = !Sensivity_locked;
-            busyLight.KundoboxSensivity = IntSensivity;
+            busyLight.KuandoboxSensivity = IntSensivity;
         }
 
         private void SetSensivity(int sensivity)
@@ -300,7 +300,7 @@ namespace Zentadex
 
             tsmiOpenOffice.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert1);
             tsmiQuiet.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert2);
-            tmsiFunky.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert3);
+            tsmiFunky.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert3);
             tsmiFairytale.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert4);
             tsmiKuandoTrain.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert5);
             tsmiTelephoneNordic.Checked = (SoundClip == Busylight.BusylightSoundClip.MeetingAlert6);
@@ -309,7 +309,7 @@ namespace Zentadex
 
             tsmiOpenOffice.Enabled = !sound_locked;
             tsmiQuiet.Enabled = !sound_locked;
-            tmsiFunky.Enabled = !sound_locked;
+            tsmiFunky.Enabled = !sound_locked;
             tsmiFairytale.Enabled = !sound_locked;
             tsmiKuandoTrain.Enabled = !sound_locked;
             tsmiTelephoneNordic.Enabled = !sound_locked;
@@ -585,7 +585,7 @@ namespace Zentadex
             SetIMChecked();
         }
 
-        private void fsmiIMFlash_Click(object sender, EventArgs e)
+        private void tsmiIMFlash_Click(object sender, EventArgs e)
         {
             SetIMAlert(true, false);
             SetIMChecked();
@@ -1031,7 +1031,7 @@ namespace Zentadex
             this.tsmiAVRingtones = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiOpenOffice = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiQuiet = new System.Windows.Forms.ToolStripMenuItem();
-            this.tmsiFunky = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiFunky = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiFairytale = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiKuandoTrain = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiTelephoneNordic = new System.Windows.Forms.ToolStripMenuItem();
@@ -1097,7 +1097,7 @@ namespace Zentadex
             // 
             this.niMain.ContextMenuStrip = this.cmsMenu;
             resources.ApplyResources(this.niMain, "niMain");
-            this.niMain.Click += new System.EventHandler(this.notifyIcon1_Click);
+            this.niMain.Click += new System.EventHandler(this.niMain_Click);
             // 
             // cmsMenu
             // 
@@ -1128,7 +1128,7 @@ namespace Zentadex
             this.tsmiAVRingtones.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiOpenOffice,
             this.tsmiQuiet,
-            this.tmsiFunky,
+            this.tsmiFunky,
             this.tsmiFairytale,
             this.tsmiKuandoTrain,
             this.tsmiTelephoneNordic,
@@ -1149,11 +1149,11 @@ namespace Zentadex
             resources.ApplyResources(this.tsmiQuiet, "tsmiQuiet");
             this.tsmiQuiet.Click += new System.EventHandler(this.tsmiQuiet_Click);
             // 
-            // tmsiFunky
+            // tsmiFunky
             // 
-            this.tmsiFunky.Name = "tmsiFunky";
-            resources.ApplyResources(this.tmsiFunky, "tmsiFunky");
-            this.tmsiFunky.Click += new System.EventHandler(this.tmsiFunky_Click);
+            this.tsmiFunky.Name = "tsmiFunky";
+            resources.ApplyResources(this.tsmiFunky, "tsmiFunky");
+            this.tsmiFunky.Click += new System.EventHandler(this.tsmiFunky_Click);
             // 
             // tsmiFairytale
             // 
@@ -1354,7 +1354,7 @@ namespace Zentadex
             // 
             this.tsmiIMFlash.Name = "tsmiIMFlash";
             resources.ApplyResources(this.tsmiIMFlash, "tsmiIMFlash");
-            this.tsmiIMFlash.Click += new System.EventHandler(this.fsmiIMFlash_Click);
+            this.tsmiIMFlash.Click += new System.EventHandler(this.tsmiIMFlash_Click);
             // 
             // tsmiIMFlashAndSound
             // 
@@ -1606,7 +1606,7 @@ namespace Zentadex
         private System.Windows.Forms.ToolStripMenuItem tsmiAVRingtones;
         private System.Windows.Forms.ToolStripMenuItem tsmiOpenOffice;
         private System.Windows.Forms.ToolStripMenuItem tsmiQuiet;
-        private System.Windows.Forms.ToolStripMenuItem tmsiFunky;
+        private System.Windows.Forms.ToolStripMenuItem tsmiFunky;
         private System.Windows.Forms.ToolStripMenuItem tsmiFairytale;
         private System.Windows.Forms.ToolStripMenuItem tsmiKuandoTrain;
         private System.Windows.Forms.ToolStripMenuItem tsmiTelephoneNordic;

@@ -199,7 +199,7 @@ namespace Zentadex
             Logger.WriteLine(" Value for UseTeamsIconInfo: " + Registry.GetDwordValue("UseTeamsIconInfo", 0));
         }
 
-        internal int KundoboxSensivity
+        internal int KuandoboxSensivity
         {
             set
             {

@@ -691,7 +691,7 @@ namespace Zentadex
             this.Close();
         }
 
-        private void notifyIcon1_Click(object sender, EventArgs e)
+        private void niMain_Click(object sender, EventArgs e)
         {
 
             //show contextMenu   
@@ -872,7 +872,7 @@ namespace Zentadex
             this.SetSoundChecked();
         }
 
-        private void tmsiFunky_Click(object sender, EventArgs e)
+        private void tsmiFunky_Click(object sender, EventArgs e)
         {
             SetSound(Busylight.BusylightSoundClip.Funky, true);
             this.SetSoundChecked();
@@ -928,7 +928,7 @@ namespace Zentadex
 
             this.tsmiOpenOffice.Checked = soundToCheck == Busylight.BusylightSoundClip.OfficeIM;
             this.tsmiQuiet.Checked = soundToCheck == Busylight.BusylightSoundClip.Quiet;
-            this.tmsiFunky.Checked = soundToCheck == Busylight.BusylightSoundClip.Funky;
+            this.tsmiFunky.Checked = soundToCheck == Busylight.BusylightSoundClip.Funky;
             this.tsmiFairytale.Checked = soundToCheck == Busylight.BusylightSoundClip.FairyTale;
             this.tsmiKuandoTrain.Checked = soundToCheck == Busylight.BusylightSoundClip.kuandoTrain;
             this.tsmiTelephoneNordic.Checked = soundToCheck == Busylight.BusylightSoundClip.TelephoneNordic;
@@ -937,7 +937,7 @@ namespace Zentadex
 
             this.tsmiOpenOffice.Enabled = !locked;
             this.tsmiQuiet.Enabled = !locked;
-            this.tmsiFunky.Enabled = !locked;
+            this.tsmiFunky.Enabled = !locked;
             this.tsmiFairytale.Enabled = !locked;
             this.tsmiKuandoTrain.Enabled = !locked;
             this.tsmiTelephoneNordic.Enabled = !locked;
@@ -1368,7 +1368,7 @@ namespace Zentadex
             SetIMAlert(true, true);
         }
 
-        private void fsmiIMFlash_Click(object sender, EventArgs e)
+        private void tsmiIMFlash_Click(object sender, EventArgs e)
         {
              SetIMAlert(true, false);
         }
@@ -1450,7 +1450,7 @@ namespace Zentadex
             SetCallQueueAlert(!this.tsmiAlertCallQueue.Checked);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnConfigDetails_Click(object sender, EventArgs e)
         {
             frmShowConfigDetails fsc = new frmShowConfigDetails();
 

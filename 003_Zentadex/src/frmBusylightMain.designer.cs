@@ -36,7 +36,7 @@ namespace Zentadex
             this.tsmiAVRingtones = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiOpenOffice = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiQuiet = new System.Windows.Forms.ToolStripMenuItem();
-            this.tmsiFunky = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiFunky = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiFairytale = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiKuandoTrain = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiTelephoneNordic = new System.Windows.Forms.ToolStripMenuItem();
@@ -78,7 +78,7 @@ namespace Zentadex
             this.tsmiExit = new System.Windows.Forms.ToolStripMenuItem();
             this.btnClose = new System.Windows.Forms.Button();
             this.btnTest = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnConfigDetails = new System.Windows.Forms.Button();
             this.cmsMenu.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -86,7 +86,7 @@ namespace Zentadex
             // 
             resources.ApplyResources(this.niMain, "niMain");
             this.niMain.ContextMenuStrip = this.cmsMenu;
-            this.niMain.Click += new System.EventHandler(this.notifyIcon1_Click);
+            this.niMain.Click += new System.EventHandler(this.niMain_Click);
             // 
             // cmsMenu
             // 
@@ -114,7 +114,7 @@ namespace Zentadex
             this.tsmiAVRingtones.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiOpenOffice,
             this.tsmiQuiet,
-            this.tmsiFunky,
+            this.tsmiFunky,
             this.tsmiFairytale,
             this.tsmiKuandoTrain,
             this.tsmiTelephoneNordic,
@@ -134,11 +134,11 @@ namespace Zentadex
             this.tsmiQuiet.Name = "tsmiQuiet";
             this.tsmiQuiet.Click += new System.EventHandler(this.tsmiQuiet_Click);
             // 
-            // tmsiFunky
+            // tsmiFunky
             // 
-            resources.ApplyResources(this.tmsiFunky, "tmsiFunky");
-            this.tmsiFunky.Name = "tmsiFunky";
-            this.tmsiFunky.Click += new System.EventHandler(this.tmsiFunky_Click);
+            resources.ApplyResources(this.tsmiFunky, "tsmiFunky");
+            this.tsmiFunky.Name = "tsmiFunky";
+            this.tsmiFunky.Click += new System.EventHandler(this.tsmiFunky_Click);
             // 
             // tsmiFairytale
             // 
@@ -342,7 +342,7 @@ namespace Zentadex
             // 
             resources.ApplyResources(this.tsmiIMFlash, "tsmiIMFlash");
             this.tsmiIMFlash.Name = "tsmiIMFlash";
-            this.tsmiIMFlash.Click += new System.EventHandler(this.fsmiIMFlash_Click);
+            this.tsmiIMFlash.Click += new System.EventHandler(this.tsmiIMFlash_Click);
             // 
             // tsmiIMFlashAndSound
             // 
@@ -420,19 +420,19 @@ namespace Zentadex
             this.btnTest.UseVisualStyleBackColor = true;
             this.btnTest.Click += new System.EventHandler(this.btnTest_Click);
             // 
-            // button1
+            // btnConfigDetails
             // 
-            resources.ApplyResources(this.button1, "button1");
-            this.button1.Name = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            resources.ApplyResources(this.btnConfigDetails, "btnConfigDetails");
+            this.btnConfigDetails.Name = "btnConfigDetails";
+            this.btnConfigDetails.UseVisualStyleBackColor = true;
+            this.btnConfigDetails.Click += new System.EventHandler(this.btnConfigDetails_Click);
             // 
             // frmBusylightMain
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ControlBox = false;
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnConfigDetails);
             this.Controls.Add(this.btnTest);
             this.Controls.Add(this.btnClose);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -465,7 +465,7 @@ namespace Zentadex
         private System.Windows.Forms.ToolStripMenuItem tsmiAVRingtones;
         private System.Windows.Forms.ToolStripMenuItem tsmiOpenOffice;
         private System.Windows.Forms.ToolStripMenuItem tsmiQuiet;
-        private System.Windows.Forms.ToolStripMenuItem tmsiFunky;
+        private System.Windows.Forms.ToolStripMenuItem tsmiFunky;
         private System.Windows.Forms.ToolStripMenuItem tsmiFairytale;
         private System.Windows.Forms.ToolStripMenuItem tsmiKuandoTrain;
         private System.Windows.Forms.ToolStripMenuItem tsmiTelephoneNordic;
@@ -497,6 +497,6 @@ namespace Zentadex
         private System.Windows.Forms.ToolStripMenuItem tsmiNotificationHelp;
         private System.Windows.Forms.ToolStripMenuItem tsmiAlertCallQueue;
         private System.Windows.Forms.Button btnTest;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnConfigDetails;
     }
 }

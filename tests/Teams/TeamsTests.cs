@@ -53,7 +53,7 @@ namespace Zentadex.Tests
         public void Job1_StartShowsThePresenceTheFormAndTheMenuForTheConnectedLight()
         {
             Assert.Contains("Light colour=100,0,0 event=Presence name=Busy", startLight);
-            Assert.True(host.Ui(() => form.Visible && Host.Field<Button>(form, "btnTest").Visible && Host.Field<Button>(form, "button1").Visible));
+            Assert.True(host.Ui(() => form.Visible && Host.Field<Button>(form, "btnTest").Visible && Host.Field<Button>(form, "btnConfigDetails").Visible));
             foreach (var item in new[] { "tsmiSound", "tsmiColours", "tsmiNotifications", "tsmiAbout", "tsmiResetLight", "tsmiExit", "tsmiMeeting", "tsmiAlertCallQueue" })
                 Assert.True(host.Shown(item), item);
             Assert.Equal("New activity", host.Ui(() => host.Item("tsmiIMAlert").Text));

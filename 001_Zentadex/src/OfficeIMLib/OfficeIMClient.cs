@@ -82,10 +82,10 @@ namespace OfficeIMLib
                     try
                     {
                         // try to access the current COM instance
-                        var tmp = GetCurrentPresenceStatus();
+                        var presence = GetCurrentPresenceStatus();
                         // Availability stays 0 when the dictionary holds no availability entry, so
                         // only a real reading marks the connection as good.
-                        if (tmp.Item1 > 0)
+                        if (presence.Item1 > 0)
                         {
                             connectiongood = true;
                         }
@@ -264,9 +264,9 @@ namespace OfficeIMLib
         {
             try
             {
-                var tmp = GetCurrentPresenceStatus(informationTypes);
+                var presence = GetCurrentPresenceStatus(informationTypes);
                 // Partner Event
-                if (onPresenceChanged != null) onPresenceChanged(tmp.Item1, tmp.Item2);
+                if (onPresenceChanged != null) onPresenceChanged(presence.Item1, presence.Item2);
             }
             catch (Exception e)
             {
@@ -379,14 +379,14 @@ namespace OfficeIMLib
                 string defaultapp = String.Empty;
                 // The default 0 is returned when the key exists but the value does not. Casting it
                 // to String throws, and the catch then leaves the result empty.
-                var tmp = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\IM Providers", "DefaultIMApp", 0);
+                var value = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\IM Providers", "DefaultIMApp", 0);
                 try
                 {
-                    if (tmp != null) defaultapp = (String)tmp;
+                    if (value != null) defaultapp = (String)value;
                 }
                 catch (Exception e)
                 {
-                    Zentadex.Logger.WriteLine("Busylight: Exception accessing DefaultIMApp. Value: [" + tmp?.ToString() + "] Exception: " + e);
+                    Zentadex.Logger.WriteLine("Busylight: Exception accessing DefaultIMApp. Value: [" + value?.ToString() + "] Exception: " + e);
                 }
                 return defaultapp;
             }
@@ -409,9 +409,9 @@ namespace OfficeIMLib
         {
             // This returns null when the key is missing and 0 when only the value is missing; both
             // count as not running.
-            var tmp = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\IM Providers\" + SelectedIM, "UpAndRunning", 0);
+            var value = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\IM Providers\" + SelectedIM, "UpAndRunning", 0);
             // Only the value 2 counts as up and running.
-            return tmp != null && (Int32)tmp == 2;
+            return value != null && (Int32)value == 2;
         }
 
         /// <summary>

@@ -182,7 +182,7 @@ namespace Zentadex
         /// Write-only. 1 gives sensitivity 5 and trigger time 85, and 2 gives 3 and 250. 0 and any
         /// other value fall back to 2 and 250.
         /// </summary>
-        internal int KundoboxSensivity
+        internal int KuandoboxSensivity
         {
             set
             {
@@ -442,16 +442,16 @@ namespace Zentadex
                         // The registry value is multiplied by 8 before being passed as the alert
                         // length. For example, 5 gives 40. The byte it is passed as holds at most
                         // 255, so registry values above 31 give that longest length.
-                        int i = Registry.GetDwordValue("MaxRingingAlertLength", 0) * 8;
+                        int alertLength = Registry.GetDwordValue("MaxRingingAlertLength", 0) * 8;
                         // A length of 0 means no limit is configured, so the unbounded Alert is
                         // used.
-                        if (i == 0)
+                        if (alertLength == 0)
                         {
                             busylight.Alert(busylightColor, busylightSoundClip, busylightVolume, "Call Alert");
                         }
                         else
                         {
-                            busylight.Alert2(busylightColor, busylightSoundClip, busylightVolume, (byte)System.Math.Min(i, 255), "Call Alert");
+                            busylight.Alert2(busylightColor, busylightSoundClip, busylightVolume, (byte)System.Math.Min(alertLength, 255), "Call Alert");
                         }
                     }
                 }

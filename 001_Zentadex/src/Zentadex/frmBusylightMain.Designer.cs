@@ -37,7 +37,7 @@ namespace Zentadex
             this.tsmiAVRingtones = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiOpenOffice = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiQuiet = new System.Windows.Forms.ToolStripMenuItem();
-            this.tmsiFunky = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiFunky = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiFairytale = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiKuandoTrain = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiTelephoneNordic = new System.Windows.Forms.ToolStripMenuItem();
@@ -90,7 +90,7 @@ namespace Zentadex
             // 
             resources.ApplyResources(this.niMain, "niMain");
             this.niMain.ContextMenuStrip = this.cmsMenu;
-            this.niMain.Click += new System.EventHandler(this.notifyIcon1_Click);
+            this.niMain.Click += new System.EventHandler(this.niMain_Click);
             // 
             // cmsMenu
             // 
@@ -118,7 +118,7 @@ namespace Zentadex
             this.tsmiAVRingtones.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiOpenOffice,
             this.tsmiQuiet,
-            this.tmsiFunky,
+            this.tsmiFunky,
             this.tsmiFairytale,
             this.tsmiKuandoTrain,
             this.tsmiTelephoneNordic,
@@ -138,11 +138,11 @@ namespace Zentadex
             this.tsmiQuiet.Name = "tsmiQuiet";
             this.tsmiQuiet.Click += new System.EventHandler(this.tsmiQuiet_Click);
             // 
-            // tmsiFunky
+            // tsmiFunky
             // 
-            resources.ApplyResources(this.tmsiFunky, "tmsiFunky");
-            this.tmsiFunky.Name = "tmsiFunky";
-            this.tmsiFunky.Click += new System.EventHandler(this.tmsiFunky_Click);
+            resources.ApplyResources(this.tsmiFunky, "tsmiFunky");
+            this.tsmiFunky.Name = "tsmiFunky";
+            this.tsmiFunky.Click += new System.EventHandler(this.tsmiFunky_Click);
             // 
             // tsmiFairytale
             // 
@@ -344,7 +344,7 @@ namespace Zentadex
             // 
             resources.ApplyResources(this.tsmiIMFlash, "tsmiIMFlash");
             this.tsmiIMFlash.Name = "tsmiIMFlash";
-            this.tsmiIMFlash.Click += new System.EventHandler(this.fsmiIMFlash_Click);
+            this.tsmiIMFlash.Click += new System.EventHandler(this.tsmiIMFlash_Click);
             // 
             // tsmiIMFlashAndSound
             // 
@@ -507,7 +507,7 @@ namespace Zentadex
         private System.Windows.Forms.ToolStripMenuItem tsmiAVRingtones;
         private System.Windows.Forms.ToolStripMenuItem tsmiOpenOffice;
         private System.Windows.Forms.ToolStripMenuItem tsmiQuiet;
-        private System.Windows.Forms.ToolStripMenuItem tmsiFunky;
+        private System.Windows.Forms.ToolStripMenuItem tsmiFunky;
         private System.Windows.Forms.ToolStripMenuItem tsmiFairytale;
         private System.Windows.Forms.ToolStripMenuItem tsmiKuandoTrain;
         private System.Windows.Forms.ToolStripMenuItem tsmiTelephoneNordic;

@@ -382,8 +382,8 @@ namespace Zentadex
             {
                 // Any exception here, including from a null result, is only logged, and the light
                 // keeps its previous state.
-                Tuple<int, string> s = IMClientClient.GetCurrentPresenceStatus();
-                SetBusyLight(s.Item1, false, false, s.Item2, telephonyevent);
+                Tuple<int, string> presence = IMClientClient.GetCurrentPresenceStatus();
+                SetBusyLight(presence.Item1, false, false, presence.Item2, telephonyevent);
                 // Only a telephony-triggered sync clears the flag, and only after the new state
                 // has been applied. An exception above leaves it set.
                 if (telephonyevent)
@@ -462,7 +462,7 @@ namespace Zentadex
             this.Close();
         }
 
-        private void notifyIcon1_Click(object sender, EventArgs e)
+        private void niMain_Click(object sender, EventArgs e)
         {
             // NotifyIcon delivers MouseEventArgs (Mono's delivers plain EventArgs). A left click
             // opens the same context menu as a right click instead of showing the form.
@@ -501,9 +501,9 @@ namespace Zentadex
                 { busyLight.BusyInCallSequence(); }
                 else
                 {
-                    string str = DecodePresence(presenceid);
-                    Logger.WriteLine("Setbusylight called [" + str + "]");
-                    switch (str)
+                    string color = DecodePresence(presenceid);
+                    Logger.WriteLine("Setbusylight called [" + color + "]");
+                    switch (color)
                     {
                         case "Green":
                             busyLight.Free();
@@ -559,7 +559,7 @@ namespace Zentadex
             SetSoundChecked();
         }
 
-        private void tmsiFunky_Click(object sender, EventArgs e)
+        private void tsmiFunky_Click(object sender, EventArgs e)
         {
             SetSound(Busylight.BusylightSoundClip.Funky, true);
             SetSoundChecked();
@@ -609,7 +609,7 @@ namespace Zentadex
 
             tsmiOpenOffice.Checked = (busylightSound == BusylightSoundClip.OpenOffice);
             tsmiQuiet.Checked = (busylightSound == BusylightSoundClip.Quiet);
-            tmsiFunky.Checked = (busylightSound == BusylightSoundClip.Funky);
+            tsmiFunky.Checked = (busylightSound == BusylightSoundClip.Funky);
             tsmiFairytale.Checked = (busylightSound == BusylightSoundClip.Fairytale);
             tsmiKuandoTrain.Checked = (busylightSound == BusylightSoundClip.KuandoTrain);
             tsmiTelephoneNordic.Checked = (busylightSound == BusylightSoundClip.TelephoneNordic);
@@ -618,7 +618,7 @@ namespace Zentadex
 
             tsmiOpenOffice.Enabled = !managed;
             tsmiQuiet.Enabled = !managed;
-            tmsiFunky.Enabled = !managed;
+            tsmiFunky.Enabled = !managed;
             tsmiFairytale.Enabled = !managed;
             tsmiKuandoTrain.Enabled = !managed;
             tsmiTelephoneNordic.Enabled = !managed;
@@ -999,7 +999,7 @@ namespace Zentadex
             SetIMChecked();
         }
 
-        private void fsmiIMFlash_Click(object sender, EventArgs e)
+        private void tsmiIMFlash_Click(object sender, EventArgs e)
         {
             SetIMAlert(true, false);
             SetIMChecked();
